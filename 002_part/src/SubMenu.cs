@@ -30,7 +30,7 @@ public class SubMenu : MonoBehaviour {
 		GUI.Button(new Rect((Screen.width/2), Screen.height/1.7f, Screen.width/5, Screen.height/7), "", GUI.skin.GetStyle("SuddenDeath2"));
 		
 		if (GUI.Button(new Rect((Screen.width/1.9f), (Screen.height/2), (Screen.width/9), Screen.height/3.5f), "", GUI.skin.GetStyle("TheTwin"))){
-			Application.LoadLevel("SuddenDeath");
+			Application.LoadLevel("TheTwin");
 		}
 		
 		GUI.Button(new Rect(Screen.width/3, Screen.height/1.25f, Screen.width/6, Screen.height/7), "", GUI.skin.GetStyle("TheTwin2"));
