@@ -69,4 +69,15 @@ public abstract class Play
 		foreach (int i in marked) board[i] = true;
 		return board;
 	}
+
+	/// <summary>
+	/// Puts round one's marks on a board as if played: the player's O and the computer's X.
+	/// </summary>
+	protected static void mark(MonoBehaviour game, int[] player, int[] ai)
+	{
+		bool[] full = get<bool[]>(game, "is_box_full"), players = get<bool[]>(game, "player_box"), ais = get<bool[]>(game, "ai_box");
+		foreach (int i in player) { full[i] = players[i] = true; find("Box " + i).renderer.material.mainTexture = (Texture)Resources.Load("X k O/o"); }
+		foreach (int i in ai) { full[i] = ais[i] = true; find("Box " + i).renderer.material.mainTexture = (Texture)Resources.Load("X k O/x"); }
+		set(game, "fullBoxNo", player.Length + ai.Length);
+	}
 }
