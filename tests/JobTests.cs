@@ -8,11 +8,6 @@ using Xunit;
 /// </summary>
 public class JobTests : Play
 {
-	static int count(string texture, string prefix = "Box ")
-	{
-		return Enumerable.Range(0, 9).Count(i => GameObject.Find(prefix + i).renderer.material.mainTexture.name == texture);
-	}
-
 	[Fact]
 	public void classic_match_is_played_to_its_end_screen()
 	{
@@ -108,8 +103,13 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void escape_walks_back_from_a_game_to_quitting()
+	public void exit_button_and_escape_walk_back_to_quitting()
 	{
+		load("TheTwin");
+		Player.click("ExitBtn");
+		Assert.True(Engine.quit);
+		Assert.Contains("sound played: buttonSound\nquit", output.ToString().Replace("\r", ""));
+		Engine.quit = false;
 		load("TicTacBoom");
 		Player.key(KeyCode.Escape);
 		Assert.Equal(1, Application.loadedLevel);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -61,6 +62,11 @@ public abstract class Play
 	protected static void call(object target, string method, params object[] args)
 	{
 		target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+	}
+
+	protected static int count(string texture, string prefix = "Box ")
+	{
+		return Enumerable.Range(0, 9).Count(i => GameObject.Find(prefix + i).renderer.material.mainTexture.name == texture);
 	}
 
 	protected static bool[] cells(params int[] marked)

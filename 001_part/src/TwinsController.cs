@@ -387,6 +387,7 @@ public class TwinsController  : MonoBehaviour {
 							is_box_full[boxNo] = false;
 							player_box[boxNo] = false;
 							ai_box[boxNo] = false;
+							fullBoxNo--;
 						}
 					}
 					else if(!using_B_Board && !is_box_full_B[boxNo]) {
@@ -420,6 +421,7 @@ public class TwinsController  : MonoBehaviour {
 							is_box_full_B[boxNo] = false;
 							player_box_B[boxNo] = false;
 							ai_box_B[boxNo] = false;
+							fullBoxNo_B--;
 						}
 					}
 				}
@@ -459,6 +461,7 @@ public class TwinsController  : MonoBehaviour {
 							is_box_full_B[boxNo] = false;
 							player_box_B[boxNo] = false;
 							ai_box_B[boxNo] = false;
+							fullBoxNo_B--;
 						}
 					}
 					else if(!using_B_Board && fullBoxNo < 8) {
@@ -487,6 +490,7 @@ public class TwinsController  : MonoBehaviour {
 							is_box_full[boxNo] = false;
 							player_box[boxNo] = false;
 							ai_box[boxNo] = false;
+							fullBoxNo--;
 						}
 					}
 				}
@@ -734,6 +738,7 @@ public class TwinsController  : MonoBehaviour {
 							is_box_full_B[boxNo] = false;
 							player_box_B[boxNo] = false;
 							ai_box_B[boxNo] = false;
+							fullBoxNo_B--;
 						}
 					}
 				}
@@ -771,6 +776,7 @@ public class TwinsController  : MonoBehaviour {
 							is_box_full[boxNo] = false;
 							player_box[boxNo] = false;
 							ai_box[boxNo] = false;
+							fullBoxNo--;
 						}
 					}
 				}
@@ -778,7 +784,7 @@ public class TwinsController  : MonoBehaviour {
 			
 			// Only fullBoxNo is checked here, even for board-B placements. A full board A blocks
 			// moves on either board, and the AI is scheduled only while board A has space.
-			if(!is_box_full[boxNo] && is_player_turn && fullBoxNo < 9) {	
+			if(!(using_B_Board ? is_box_full_B[boxNo] : is_box_full[boxNo]) && is_player_turn && fullBoxNo < 9) {	
 				if(player_tex == tex_o && !weird_stuff && !weird_swap) {
 					audio.PlayOneShot(oSound);
 				}
@@ -904,6 +910,7 @@ public class TwinsController  : MonoBehaviour {
 							is_box_full[boxNo] = false;
 							player_box[boxNo] = false;
 							ai_box[boxNo] = false;
+							fullBoxNo--;
 						}
 					}
 				}
@@ -941,6 +948,7 @@ public class TwinsController  : MonoBehaviour {
 							is_box_full_B[boxNo] = false;
 							player_box_B[boxNo] = false;
 							ai_box_B[boxNo] = false;
+							fullBoxNo_B--;
 						}
 					}
 				}
@@ -948,7 +956,7 @@ public class TwinsController  : MonoBehaviour {
 			
 			// Same guard as the board-A path: board A's count decides whether a B-board move goes
 			// ahead and whether the AI gets a turn.
-			if(!is_box_full_B[boxNo] && is_player_turn && fullBoxNo < 9) {	
+			if(!(using_B_Board ? is_box_full_B[boxNo] : is_box_full[boxNo]) && is_player_turn && fullBoxNo < 9) {	
 				if(player_tex == tex_o && !weird_stuff && !weird_swap) {
 					audio.PlayOneShot(oSound);
 				}

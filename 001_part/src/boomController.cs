@@ -458,6 +458,15 @@ public class boomController : MonoBehaviour
 				playerCount--;
 			}
 		}
+		// The pieces dealt back fill cells again, so the count is rebuilt from the board.
+		fullBoxNo = 0;
+		for(int i = 0; i < 9; i++)
+		{
+			if(is_box_full[i] == true)
+			{
+				fullBoxNo++;
+			}
+		}
 		GameObject.Find("AbilityDescription_txt").GetComponent<TextMesh>().text = "The board has been randomly rearranged!";
 		if(is_player_turn == true)
 		{
