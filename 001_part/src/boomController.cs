@@ -1601,7 +1601,6 @@ public class boomController : MonoBehaviour
 		else if(allNumbers [0] == "Box" && is_using_ability == true)
 		{
 			is_using_ability = false;
-			is_player_turn = false;
 			is_AI_turn = true;
 			if(boomedToDeath == true)
 			{
@@ -1657,6 +1656,7 @@ public class boomController : MonoBehaviour
 				bigBoomFunction(int.Parse(allNumbers[1]));
 				bigBoom = false;
 			}
+			is_player_turn = false;
 			if(checkWinner() == true)
 			{
 				gameOver();

@@ -1,0 +1,130 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Each Tic Tac Boom ability used by the player from the first switch, on a board set up as if
+/// played: its effect on the board and who moves next.
+/// </summary>
+public class BoomRuleTests : Play
+{
+	static readonly string[] abilities = { "boomedToDeath", "defect", "cement", "TTB", "dismiss", "bigBoom", "corners", "mutiny", "limbo", "chaos", "recall" };
+
+	static boomController use(string ability, int[] player, int[] ai, int box = -1)
+	{
+		load("TicTacBoom");
+		boomController game = controller<boomController>();
+		mark(game, player, ai);
+		set(game, "ability1", System.Array.IndexOf(abilities, ability));
+		Player.click("switch1_off");
+		if (box >= 0) Player.click("Box " + box);
+		return game;
+	}
+
+	static int full(boomController game)
+	{
+		return get<bool[]>(game, "is_box_full").Count(c => c);
+	}
+
+	[Fact]
+	public void targeted_abilities_change_the_clicked_boxes_and_hand_the_turn_over()
+	{
+		boomController game = use("boomedToDeath", new[] { 4 }, new[] { 0 }, 0);
+		Assert.Equal("X k O/empty", texture("Box 0"));
+		Assert.Equal(1, get<int>(game, "fullBoxNo"));
+		Assert.True(get<bool>(game, "is_AI_turn"));
+		Assert.Equal("You destroyed a box!", text("AbilityDescription_txt"));
+
+		game = use("defect", new[] { 4 }, new[] { 0 }, 0);
+		Assert.Equal("X k O/o", texture("Box 0"));
+		Assert.True(get<bool[]>(game, "player_box")[0]);
+		Assert.Contains("sound played: transform", output.ToString());
+
+		game = use("dismiss", new[] { 6 }, new[] { 4 }, 7);
+		Assert.Equal(new[] { "X k O/o", "X k O/blocked", "X k O/blocked" }, new[] { texture("Box 6"), texture("Box 7"), texture("Box 8") });
+		Assert.Equal(4, get<int>(game, "fullBoxNo"));
+
+		game = use("bigBoom", new[] { 0, 1, 5 }, new[] { 3, 4, 7 }, 4);
+		Assert.Equal(8, count("X k O/empty"));
+		Assert.Equal("X k O/o", texture("Box 0"));
+		Assert.Equal(1, get<int>(game, "fullBoxNo"));
+		Assert.True(get<bool>(game, "is_AI_turn"));
+	}
+
+	[Fact]
+	public void defect_on_an_empty_box_and_cement_or_dismiss_on_a_full_one_play_wrong()
+	{
+		foreach (var misuse in new[] { ("defect", 8), ("cement", 4), ("dismiss", 0) })
+		{
+			output.GetStringBuilder().Clear();
+			boomController game = use(misuse.Item1, new[] { 4 }, new[] { 0 }, misuse.Item2);
+			Assert.Contains("sound played: wrong", output.ToString());
+			Assert.Equal(7, count("X k O/empty"));
+			Assert.Equal(2, get<int>(game, "fullBoxNo"));
+			Assert.True(get<bool>(game, "is_AI_turn"));
+			Assert.False(get<bool>(game, "is_using_ability"));
+		}
+	}
+
+	[Fact]
+	public void board_wide_abilities_clear_block_swap_or_deal_the_pieces_again()
+	{
+		boomController game = use("TTB", new[] { 0, 4 }, new[] { 1, 8 });
+		Assert.Equal(9, count("X k O/empty"));
+		Assert.Equal(0, get<int>(game, "fullBoxNo"));
+		Assert.True(get<bool>(game, "is_AI_turn"));
+
+		game = use("corners", new[] { 0 }, new[] { 4 });
+		Assert.Equal(new[] { "X k O/o", "X k O/blocked", "X k O/blocked", "X k O/blocked" }, new[] { 0, 2, 6, 8 }.Select(i => texture("Box " + i)));
+		Assert.Equal(5, get<int>(game, "fullBoxNo"));
+
+		game = use("mutiny", new[] { 0, 5 }, new[] { 4 });
+		Assert.Equal(new[] { "X k O/x", "X k O/o", "X k O/x" }, new[] { texture("Box 0"), texture("Box 4"), texture("Box 5") });
+
+		game = use("limbo", new[] { 0, 5 }, new[] { 4, 7 });
+		Assert.Equal(2, get<bool[]>(game, "player_box").Count(c => c));
+		Assert.Equal(2, get<bool[]>(game, "ai_box").Count(c => c));
+		Assert.Equal(4, get<int>(game, "fullBoxNo"));
+		Assert.Equal(4, full(game));
+
+		game = use("chaos", new[] { 0, 5 }, new[] { 4 });
+		Assert.Equal("X k O/empty", texture("Box 4"));
+		Assert.Equal(2, get<int>(game, "fullBoxNo"));
+		Assert.Equal("Randomly removed a CPU piece!", text("AbilityDescription_txt"));
+	}
+
+	[Fact]
+	public void recall_restores_the_board_four_snapshots_back()
+	{
+		load("TicTacBoom");
+		boomController game = controller<boomController>();
+		int[][] moves = { new[] { 0 }, new[] { 0, 4 }, new[] { 0, 4, 8 }, new[] { 0, 4, 8, 2 } };
+		foreach (int[] marked in moves)
+		{
+			mark(game, marked.Where((_, i) => i % 2 == 0).ToArray(), marked.Where((_, i) => i % 2 == 1).ToArray());
+			call(game, "addRecaller");
+		}
+		mark(game, new[] { 0, 8, 6 }, new[] { 4, 2 });
+		set(game, "ability1", 10);
+		Player.click("switch1_off");
+		Assert.Equal("X k O/o", texture("Box 0"));
+		Assert.Equal(8, count("X k O/empty"));
+		Assert.Equal(1, get<int>(game, "fullBoxNo"));
+		Assert.Equal("You rewound the game 2 rounds!", text("AbilityDescription_txt"));
+	}
+
+	[Fact]
+	public void three_used_abilities_are_rolled_again_with_the_switches_off()
+	{
+		load("TicTacBoom");
+		boomController game = controller<boomController>();
+		foreach (int i in new[] { 1, 2, 3 })
+			set(game, "ability" + i + "_used", true);
+		find("switch2_on").transform.eulerAngles = new Vector3(0, 180, 0);
+		output.GetStringBuilder().Clear();
+		Player.frame();
+		Assert.StartsWith("AB1: ", output.ToString());
+		Assert.Equal(new[] { 180f, 0f }, new[] { angle("switch2_off"), angle("switch2_on") });
+		Assert.False(get<bool>(game, "ability2_used"));
+	}
+}
