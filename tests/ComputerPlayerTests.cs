@@ -38,8 +38,8 @@ public class ComputerPlayerTests : Play
 		int extend = AIScript.AIChoice_Hard(cells(0, 4), cells(0), cells(4));
 		Assert.Contains(extend, new[] { 1, 2, 3, 6 });
 		Assert.Equal(4, AIScript.AIChoice_Hard(new bool[9], new bool[9], new bool[9]));
-		// Every line holds marks of both sides, so only a free cell is left to take.
-		Assert.Contains(AIScript.AIChoice_Hard(cells(0, 1, 3, 4, 5, 8), cells(1, 3, 8), cells(0, 4, 5)), new[] { 2, 6, 7 });
+		// No line to win, block or extend and the centre taken: any free cell.
+		Assert.Contains(AIScript.AIChoice_Hard(cells(0, 1, 2, 3, 4, 5, 6), cells(2, 3, 4), cells(0, 1, 5, 6)), new[] { 7, 8 });
 		Assert.Equal(500, AIScript.AIChoice_Hard(cells(0, 1, 2, 3, 4, 5, 6, 7, 8), cells(1, 2, 3, 7, 8), cells(0, 4, 5, 6)));
 	}
 
