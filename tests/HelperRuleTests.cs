@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -52,5 +53,22 @@ public class HelperRuleTests : Play
 		help.hide = help.show;
 		Player.click("HelpBtn");
 		Assert.Equal(-180, angle("HelpPanel"));
+	}
+
+	[Fact]
+	public void back_button_destroys_the_top_banner_and_the_interstitial_and_the_main_menu_makes_them_anew()
+	{
+		load("mainMenu");
+		Player.click("PlayBtn");
+		Player.click("ClassicBtn");
+		Player.key(KeyCode.Escape);
+		Player.frame();
+		Player.click("BackBtn");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(new[] { 1, 2, 1, 1 }, new[] { "AdTop", "AdBottom", "FullAd", "EventListener" }.Select(tag => Engine.scene.Count(o => o.tag == tag)));
+		Player.click("PlayBtn");
+		Player.click("SuddenDeathBtn");
+		Player.frame();
+		Assert.Equal(2, output.ToString().Split('\n').Count(l => l == "interstitial shown"));
 	}
 }
