@@ -127,4 +127,28 @@ public class BoomRuleTests : Play
 		Assert.Equal(new[] { 180f, 0f }, new[] { angle("switch2_off"), angle("switch2_on") });
 		Assert.False(get<bool>(game, "ability2_used"));
 	}
+
+	[Fact]
+	public void computer_uses_an_ability_about_half_its_turns_and_hands_the_turn_back()
+	{
+		for (int seed = 0; seed < 20; seed++)
+		{
+			load("TicTacBoom", seed);
+			boomController game = controller<boomController>();
+			mark(game, new[] { 0, 8 }, new[] { 4 });
+			foreach (int i in new[] { 1, 2, 3 })
+				set(game, "ability" + i, 6);
+			set(game, "is_player_turn", false);
+			set(game, "is_AI_turn", true);
+			set(game, "time_delay", Time.time - 2);
+			Player.frame();
+			if (count("X k O/x") == 2) continue;
+			Assert.Equal("All corners are blocked!", text("AbilityDescription_txt"));
+			Assert.Equal(new[] { "X k O/blocked", "X k O/blocked" }, new[] { texture("Box 2"), texture("Box 6") });
+			Assert.Equal(1, new[] { 1, 2, 3 }.Count(i => angle("switch" + i + "_on") == 180));
+			Assert.True(get<bool>(game, "is_player_turn"));
+			return;
+		}
+		Assert.Fail("the computer never used an ability");
+	}
 }

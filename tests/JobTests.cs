@@ -183,15 +183,19 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void imgui_main_menu_loads_sub_menu_and_mutes_the_listener()
+	public void imgui_main_menu_loads_its_levels_and_mutes_the_listener()
 	{
 		load("Menu");
 		Player.click(1720, 1000);
 		Assert.Equal(0, AudioListener.volume);
 		Player.click(1720, 1000);
 		Assert.Equal(1, AudioListener.volume);
-		Player.click(500, 600);
-		Assert.Equal(7, Application.loadedLevel);
+		foreach (var button in new[] { (500f, 600f, 7), (900f, 900f, 8), (1500f, 600f, 9) })
+		{
+			load("Menu");
+			Player.click(button.Item1, button.Item2);
+			Assert.Equal(button.Item3, Application.loadedLevel);
+		}
 	}
 
 	[Fact]
