@@ -447,7 +447,7 @@ namespace UnityEngine
 		public float x, y;
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public override string ToString() { return "(" + x.ToString("0.###") + ", " + y.ToString("0.###") + ")"; }
+		public override string ToString() { return "(" + Vector3.text(x) + ", " + Vector3.text(y) + ")"; }
 	}
 
 	public struct Vector3
@@ -455,7 +455,8 @@ namespace UnityEngine
 		public float x, y, z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public override string ToString() { return "(" + x.ToString("0.###") + ", " + y.ToString("0.###") + ", " + z.ToString("0.###") + ")"; }
+		public override string ToString() { return "(" + text(x) + ", " + text(y) + ", " + text(z) + ")"; }
+		internal static string text(float v) { return (Math.Round(v, 3) + 0.0).ToString(); }
 	}
 
 	public struct Quaternion
@@ -479,7 +480,7 @@ namespace UnityEngine
 
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 		public bool Contains(Vector2 point) { return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height; }
-		public override string ToString() { return "(x:" + x + ", y:" + y + ", width:" + width + ", height:" + height + ")"; }
+		public override string ToString() { return "(x:" + x.ToString("0.##") + ", y:" + y.ToString("0.##") + ", width:" + width.ToString("0.##") + ", height:" + height.ToString("0.##") + ")"; }
 	}
 
 	public class GUIContent
