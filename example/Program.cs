@@ -65,10 +65,13 @@ public static class Player
 		foreach (GameObject o in Engine.scene.OrderBy(o => o.name, StringComparer.Ordinal))
 		{
 			string line = o.name + " " + o.transform.position + " y=" + o.transform.eulerAngles.y;
-			Material material = o.renderer == null ? null : o.renderer.material;
-			if (material != null && material.mainTexture != null) line += " texture=\"" + material.mainTexture.name + "\"";
-			if (material != null && (material.mainTextureOffset.x != 0 || material.mainTextureOffset.y != 0)) line += " offset=" + material.mainTextureOffset;
-			if (material != null && (material.mainTextureScale.x != 1 || material.mainTextureScale.y != 1)) line += " scale=" + material.mainTextureScale;
+			if (o.renderer != null)
+			{
+				Material material = o.renderer.material;
+				if (material.mainTexture != null) line += " texture=\"" + material.mainTexture.name + "\"";
+				if (material.mainTextureOffset.x != 0 || material.mainTextureOffset.y != 0) line += " offset=" + material.mainTextureOffset;
+				if (material.mainTextureScale.x != 1 || material.mainTextureScale.y != 1) line += " scale=" + material.mainTextureScale;
+			}
 			if (o.GetComponent<TextMesh>() != null) line += " text=\"" + o.GetComponent<TextMesh>().text + "\"";
 			Console.WriteLine(line);
 		}

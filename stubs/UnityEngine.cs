@@ -280,7 +280,7 @@ namespace UnityEngine
 			Vector3 c = transform.position;
 			float x = c.x + (position.x / Screen.width - 0.5f) * 2 * halfHeight * aspect;
 			float y = c.y + (position.y / Screen.height - 0.5f) * 2 * halfHeight;
-			return new Ray(new Vector3(x, y, c.z), new Vector3(0, 0, 1));
+			return new Ray { origin = new Vector3(x, y, c.z) };
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
@@ -292,15 +292,12 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>
+	/// A ray from the camera, which looks along +z.
+	/// </summary>
 	public struct Ray
 	{
-		public Vector3 origin, direction;
-
-		public Ray(Vector3 origin, Vector3 direction)
-		{
-			this.origin = origin;
-			this.direction = direction;
-		}
+		public Vector3 origin;
 	}
 
 	public struct RaycastHit
@@ -334,7 +331,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	/// <summary>
 	/// Held keys, pointer presses and releases of this frame, set by the host before the frame.
