@@ -104,8 +104,13 @@ public static class Program
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.register();
-		Application.LoadLevel(args.Length > 0 ? args[0] : Scenes.levels[0]);
+		Application.LoadLevel(Scenes.levels[0]);
 		Player.frame();
+		if (args.Length > 0)
+		{
+			Application.LoadLevel(args[0]);
+			Player.frame();
+		}
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 			Player.command(line.Trim());

@@ -109,7 +109,7 @@ public static class Scenes
 		for (int i = 0; i < texts.Length; i++)
 			new GameObject(texts[i]).AddComponent<TextMesh>().transform.position = new Vector3(-7, 3 - 0.6f * i, 0);
 		GameObject.Find("RoundTxt").GetComponent<TextMesh>().text = "Round 1";
-		GameObject gameOver = quad("GameOver", 0, 0, null);
+		GameObject gameOver = quad("GameOver", 0, 0, new Texture { name = "You Won_bg" });
 		gameOver.transform.eulerAngles = new Vector3(0, -180, 0);
 		gameOver.AddComponent<HideOnStart>();
 	}

@@ -25,7 +25,7 @@ public class GameRuleTests : Play
 		set(game, "score", new[] { 2, 1 });
 		call(game, "gameOver");
 		Assert.Equal(-180, angle("GameOver"));
-		Assert.Null(texture("GameOver"));
+		Assert.Equal("You Won_bg", texture("GameOver"));
 		Assert.Equal(new[] { "III", "I", "" }, new[] { text("playerScoreTxt"), text("aiScoreTxt"), text("RoundTxt") });
 
 		load("TicTacToe");
@@ -41,7 +41,7 @@ public class GameRuleTests : Play
 	[Fact]
 	public void classic_round_five_ends_on_the_won_lost_or_draw_screen()
 	{
-		foreach (var end in new[] { (new[] { 2, 1 }, (string)null), (new[] { 1, 2 }, "You Lost_bg"), (new[] { 1, 1 }, "Draw_bg") })
+		foreach (var end in new[] { (new[] { 2, 1 }, "You Won_bg"), (new[] { 1, 2 }, "You Lost_bg"), (new[] { 1, 1 }, "Draw_bg") })
 		{
 			load("TicTacToe");
 			ClassicController game = controller<ClassicController>();
