@@ -9,12 +9,11 @@ public enum AdMobAdPlacement { Top_Center, Bottom_Center }
 
 public static class AdMobAndroid
 {
-	public static string publisherId;
 	public static readonly List<AdMobAdPlacement> banners = new List<AdMobAdPlacement>();
 	public static bool bannerHidden;
 	static bool interstitialLoaded;
 
-	public static void init(string id) { publisherId = id; }
+	public static void init(string id) { }
 
 	public static void createBanner(AdMobAndroidAd type, AdMobAdPlacement placement)
 	{

@@ -252,7 +252,6 @@ namespace UnityEngine
 
 	public class BoxCollider : Component
 	{
-		public Vector3 center;
 		public Vector3 size = new Vector3(1, 1, 1);
 	}
 
@@ -318,7 +317,7 @@ namespace UnityEngine
 			{
 				BoxCollider box = o.GetComponent<BoxCollider>();
 				if (box == null) continue;
-				Vector3 c = new Vector3(o.transform.position.x + box.center.x, o.transform.position.y + box.center.y, o.transform.position.z + box.center.z);
+				Vector3 c = o.transform.position;
 				bool inside = Math.Abs(ray.origin.x - c.x) <= box.size.x / 2 && Math.Abs(ray.origin.y - c.y) <= box.size.y / 2;
 				float distance = c.z - box.size.z / 2 - ray.origin.z;
 				if (inside && distance >= 0 && distance < nearest)
