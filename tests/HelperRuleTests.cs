@@ -14,7 +14,7 @@ public class HelperRuleTests : Play
 	}
 
 	[Fact]
-	public void animate_texture_loops_plays_once_from_start_or_from_load_and_freezes_when_blocked()
+	public void animate_texture_loops_plays_once_from_start_even_past_its_last_cell_and_freezes_when_blocked()
 	{
 		GameObject sheet = new GameObject("sheet");
 		Material material = sheet.AddComponent<Renderer>().material;
@@ -32,17 +32,22 @@ public class HelperRuleTests : Play
 
 		animation.animationBlock = false;
 		animation.animate = false;
-		animation.animateSingleLoop = true;
-		Time.time = 1.05f;
-		Player.frame();
-		Assert.False(animation.animateSingleLoop);
-		offset(material, 0, 2 / 3f);
-
 		animation.animateSingle = true;
 		Time.time = 1.25f + 5 / 6f + 0.01f;
 		Player.frame();
 		Assert.False(animation.animateSingle);
 		offset(material, 0.5f, 0);
+
+		animation.animateSingle = true;
+		Time.time = 4.25f;
+		Player.frame();
+		Assert.False(animation.animateSingle);
+
+		animation.animateSingleLoop = true;
+		Time.time = 5.25f;
+		Player.frame();
+		Assert.False(animation.animateSingleLoop);
+		offset(material, 0, 2 / 3f);
 	}
 
 	[Fact]

@@ -83,9 +83,9 @@ public class AnimateTexture : MonoBehaviour
         // Calculate index
         int index = (int)((Time.time - startTime) * fps);
 
-        // Counts from startTime set in Start. The flag clears only on a frame whose index is
-        // exactly totalCells - 1.
-        if (index == totalCells - 1)
+        // Counts from startTime set in Start. The flag clears on the first frame whose index
+        // reaches totalCells - 1.
+        if (index >= totalCells - 1)
             animateSingle = false;
 
         // Repeat when exhausting all cells
@@ -113,11 +113,11 @@ public class AnimateTexture : MonoBehaviour
     void SetSingleLoopAnimation(int colCount, int rowCount, int rowNumber, int colNumber, int totalCells, int fps)
     {
         // Calculate index
-        int index = (int)(Time.time * fps);
+        int index = (int)((Time.time - startTime) * fps);
 
-        // Counts from load, not from startTime. It clears on a frame whose index is exactly
-        // totalCells, when the modulo shows cell 0 again.
-        if (index == totalCells)
+        // Counts from startTime set in Start. It clears on the first frame whose index reaches
+        // totalCells, a whole loop after Start.
+        if (index >= totalCells)
             animateSingleLoop = false;
 
         // Repeat when exhausting all cells
