@@ -14,6 +14,7 @@ public static class Player
 	{
 		Engine.frame(step);
 		Input.keys.Clear();
+		Input.keysDown.Clear();
 		Input.buttonsDown.Clear();
 		Input.buttonsUp.Clear();
 	}
@@ -51,6 +52,7 @@ public static class Player
 	public static void key(KeyCode key)
 	{
 		Input.keys.Add(key);
+		Input.keysDown.Add(key);
 		frame();
 	}
 

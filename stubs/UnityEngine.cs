@@ -339,10 +339,12 @@ namespace UnityEngine
 	{
 		public static Vector3 mousePosition;
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		public static readonly HashSet<int> buttonsDown = new HashSet<int>();
 		public static readonly HashSet<int> buttonsUp = new HashSet<int>();
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return buttonsUp.Contains(button); }
 	}

@@ -119,6 +119,13 @@ public class JobTests : Play
 		Player.frame();
 		Player.key(KeyCode.Escape);
 		Assert.True(Engine.quit);
+		Engine.quit = false;
+		load("levelSelect");
+		Player.key(KeyCode.Escape);
+		Input.keys.Add(KeyCode.Escape);
+		Player.frame();
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.False(Engine.quit);
 	}
 
 	[Fact]

@@ -25,8 +25,8 @@ public class LevelSelectController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Back goes to the main menu.
-		if (Input.GetKey(KeyCode.Escape)) {
+		// Back goes to the main menu, once a press.
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Application.LoadLevel("mainMenu");
 			return;
 		}
