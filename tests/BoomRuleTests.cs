@@ -34,6 +34,8 @@ public class BoomRuleTests : Play
 		Assert.Equal(1, get<int>(game, "fullBoxNo"));
 		Assert.True(get<bool>(game, "is_AI_turn"));
 		Assert.Equal("You destroyed a box!", text("AbilityDescription_txt"));
+		game = use("boomedToDeath", new[] { 4 }, new[] { 0 }, 8);
+		Assert.Equal(2, get<int>(game, "fullBoxNo"));
 
 		game = use("defect", new[] { 4 }, new[] { 0 }, 0);
 		Assert.Equal("X k O/o", texture("Box 0"));
@@ -91,6 +93,11 @@ public class BoomRuleTests : Play
 		Assert.Equal("X k O/empty", texture("Box 4"));
 		Assert.Equal(2, get<int>(game, "fullBoxNo"));
 		Assert.Equal("Randomly removed a CPU piece!", text("AbilityDescription_txt"));
+
+		game = use("chaos", new[] { 0 }, new int[0]);
+		Assert.Equal("X k O/o", texture("Box 0"));
+		Assert.True(get<bool>(game, "is_AI_turn"));
+		Assert.False(get<bool>(game, "is_using_ability"));
 	}
 
 	[Fact]
@@ -150,5 +157,65 @@ public class BoomRuleTests : Play
 			return;
 		}
 		Assert.Fail("the computer never used an ability");
+	}
+
+	/// <summary>
+	/// The computer's turn set up as if its two seconds had passed, played until it uses an ability
+	/// of the given number from all three switches; null when no seed leads it to one.
+	/// </summary>
+	static boomController computer_ability(int ability, int[] player, int[] ai)
+	{
+		for (int seed = 0; seed < 20; seed++)
+		{
+			load("TicTacBoom", seed);
+			boomController game = controller<boomController>();
+			mark(game, player, ai);
+			get<bool[]>(game, "is_box_full")[8] = true;
+			set(game, "fullBoxNo", player.Length + ai.Length + 1);
+			foreach (int i in new[] { 1, 2, 3 })
+				set(game, "ability" + i, ability);
+			set(game, "is_player_turn", false);
+			set(game, "is_AI_turn", true);
+			set(game, "time_delay", Time.time - 2);
+			Player.frame();
+			if (new[] { 1, 2, 3 }.Any(i => angle("switch" + i + "_on") == 180)) return game;
+		}
+		return null;
+	}
+
+	[Fact]
+	public void computer_ability_with_no_piece_to_take_or_a_won_line_hands_over_once()
+	{
+		foreach (int ability in new[] { 0, 1, 4, 5 })
+		{
+			boomController game = computer_ability(ability, new int[0], new[] { 0, 4 });
+			Assert.True(get<bool>(game, "is_player_turn"));
+			Assert.False(get<bool>(game, "is_AI_turn"));
+		}
+
+		computer_ability(1, new[] { 2 }, new[] { 0, 1 });
+		Assert.Equal("X k O/blue x", texture("Box 2"));
+		Player.wait(1);
+		Assert.Equal("I", text("scoreCPU"));
+	}
+
+	[Fact]
+	public void full_board_with_no_line_ends_the_round_and_in_round_five_the_match()
+	{
+		load("TicTacBoom");
+		boomController game = controller<boomController>();
+		mark(game, new[] { 1, 4, 5, 6 }, new[] { 0, 2, 3, 7, 8 });
+		Player.wait(2.5f);
+		Assert.Equal("Round 2", text("RoundTxt"));
+		Player.click("Box 0");
+		Assert.Equal("X k O/empty", texture("Box 0"));
+
+		load("TicTacBoom");
+		game = controller<boomController>();
+		mark(game, new[] { 1, 4, 5, 6 }, new[] { 0, 2, 3, 7, 8 });
+		set(game, "gameCounter", 5);
+		Player.frame();
+		Assert.Equal(180, angle("GameOver"));
+		Assert.Equal("Draw_bg", texture("GameOver"));
 	}
 }

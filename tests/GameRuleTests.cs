@@ -4,7 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the Classic, Sudden Death and Twins matches rest on.
+/// The rules that the Classic, Sudden Death and Twins matches rest on, and the match's end that
+/// Tic Tac Boom shares with them.
 /// </summary>
 public class GameRuleTests : Play
 {
@@ -36,6 +37,24 @@ public class GameRuleTests : Play
 		Assert.Equal("III", text("scoreCPU2"));
 		Assert.Equal(-180, angle("GameOver"));
 		Assert.Equal("You Lost_bg", texture("GameOver"));
+	}
+
+	[Fact]
+	public void a_third_win_with_the_ninth_move_ends_the_match_once()
+	{
+		foreach (string level in new[] { "TicTacToe", "SuddenDeath", "TicTacBoom" })
+		{
+			load(level);
+			MonoBehaviour game = level == "TicTacToe" ? controller<ClassicController>() : level == "SuddenDeath" ? controller<SuddenDeathController>() : controller<boomController>();
+			mark(game, new[] { 0, 4, 5, 7 }, new[] { 1, 2, 3, 6 });
+			set(game, "score", new[] { 2, 0 });
+			set(game, "gameCounter", 3);
+			Player.click("Box 8");
+			Player.wait(3);
+			Assert.Equal("III", text("scorePlayer"));
+			Assert.Equal("", text("RoundTxt"));
+			Assert.NotEqual(0, angle("GameOver"));
+		}
 	}
 
 	[Fact]
@@ -162,6 +181,60 @@ public class GameRuleTests : Play
 			told.Add(description);
 		}
 		Assert.Equal(2, told.Count);
+	}
+
+	/// <summary>
+	/// Board A full with no line, and board B with the given marks.
+	/// </summary>
+	static TwinsController twins(int seed, int[] player, int[] ai)
+	{
+		load("TheTwin", seed);
+		TwinsController game = controller<TwinsController>();
+		mark(game, new[] { 1, 4, 5, 6 }, new[] { 0, 2, 3, 7, 8 });
+		foreach (int i in player) get<bool[]>(game, "is_box_full_B")[i] = get<bool[]>(game, "player_box_B")[i] = true;
+		foreach (int i in ai) get<bool[]>(game, "is_box_full_B")[i] = get<bool[]>(game, "ai_box_B")[i] = true;
+		set(game, "fullBoxNo_B", player.Length + ai.Length);
+		return game;
+	}
+
+	[Fact]
+	public void twins_play_goes_on_on_board_b_once_board_a_is_full()
+	{
+		TwinsController game = twins(1, new int[0], new[] { 4 });
+		Player.click("BoxB 0");
+		Assert.False(get<bool>(game, "is_player_turn"));
+		Assert.True(get<bool>(game, "is_AI_turn"));
+		Player.wait(3);
+		Assert.False(get<bool>(game, "is_AI_turn"));
+		Assert.Equal("Round 1", text("RoundTxt"));
+	}
+
+	[Fact]
+	public void twins_boards_filled_by_the_computer_end_the_round_and_in_round_five_the_match()
+	{
+		foreach (int round in new[] { 1, 5 })
+		{
+			int seed = 0;
+			do
+			{
+				TwinsController game = twins(seed++, new[] { 1, 4, 5, 6 }, new[] { 0, 2, 3, 7 });
+				set(game, "gameCounter", round);
+				set(game, "is_player_turn", false);
+				set(game, "is_AI_turn", true);
+				set(game, "time_delay", Time.time - 2);
+				Player.frame();
+			} while (text("DescriptionTxt") != "");
+			if (round == 5)
+			{
+				Assert.Equal(-180, angle("GameOver"));
+				Assert.Equal("Draw_bg", texture("GameOver"));
+				continue;
+			}
+			Player.wait(2.5f);
+			Assert.Equal("Round 2", text("RoundTxt"));
+			Player.click("Box 0");
+			Assert.Equal("X k O/empty", texture("Box 0"));
+		}
 	}
 
 	[Fact]

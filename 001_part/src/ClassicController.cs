@@ -114,8 +114,9 @@ public class ClassicController : MonoBehaviour {
 		}
 		
 		// Catches a board that filled without a win when the AI made the last move; the resetting
-		// flag stops this from scoring the same round on every frame.
-		if(fullBoxNo == 9 && !resetting && gameCounter < 5){
+		// flag stops this from scoring the same round on every frame, and the won flags keep out a
+		// winning last move, which gameOver has already scored.
+		if(fullBoxNo == 9 && !resetting && !player_won && !ai_won && gameCounter < 5){
 			gameOver();
 		}
 		

@@ -147,8 +147,9 @@ public class SuddenDeathController : MonoBehaviour {
 		}
 		
 		// Catches a full board with no winner in rounds 1 to 4. The guard on resetting stops it
-		// from repeating while a reset is pending.
-		if(fullBoxNo == 9 && !resetting && gameCounter < 5) {
+		// from repeating while a reset is pending, and the won flags keep out a winning last move,
+		// which gameOver has already scored.
+		if(fullBoxNo == 9 && !resetting && !player_won && !ai_won && gameCounter < 5) {
 			gameOver();
 		}
 		

@@ -321,7 +321,7 @@ public class TwinsController  : MonoBehaviour {
 		int boxNo = AIScript_Twins.AIChoice_Hard(is_box_full, 
 			ai_box, player_box, is_box_full_B, ai_box_B, player_box_B);
 		
-		// For example, 43 becomes cell 3 of the B board; any value outside 31..49 is taken as an
+		// For example, 43 becomes cell 3 of the B board; any other value but 500 is taken as an
 		// A-board index.
 		if(boxNo > 30 && boxNo < 50) {
 			using_B_Board = true;
@@ -329,7 +329,7 @@ public class TwinsController  : MonoBehaviour {
 			Vector3 pos = GameObject.Find("BoxB " + boxNo).transform.position;
 			GameObject prefab = (GameObject)Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15.0f), Quaternion.Euler (0,180,-35));
 		}
-		else {
+		else if(boxNo != 500) {
 			Vector3 pos = GameObject.Find("Box " + boxNo).transform.position;
 			GameObject prefab = (GameObject)Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15.0f), Quaternion.Euler (0,180,-35));
 		}
@@ -555,14 +555,18 @@ public class TwinsController  : MonoBehaviour {
 				}
 			}
 			
-			// A win goes straight to gameOver; otherwise control returns to the player. When the
-			// boards fill without a win, Update picks that up through the fullBoxNo check.
+			// A win goes straight to gameOver; otherwise control returns to the player while either
+			// board has space. When both boards fill without a win, the round ends here, as after
+			// the player's move.
 			if(checkWinner()) {
 				Debug.LogWarning("winner!");
 				gameOver();
 			}
-			else {
+			else if(fullBoxNo < 9 || fullBoxNo_B < 9) {
 				is_player_turn = true;
+			}
+			else {
+				gameOver();
 			}
 			
 			is_AI_turn = false;
@@ -782,9 +786,9 @@ public class TwinsController  : MonoBehaviour {
 				}
 			}
 			
-			// Only fullBoxNo is checked here, even for board-B placements. A full board A blocks
-			// moves on either board, and the AI is scheduled only while board A has space.
-			if(!(using_B_Board ? is_box_full_B[boxNo] : is_box_full[boxNo]) && is_player_turn && fullBoxNo < 9) {	
+			// The move goes ahead while either board has space, and the AI is scheduled while
+			// either board still has space after it.
+			if(!(using_B_Board ? is_box_full_B[boxNo] : is_box_full[boxNo]) && is_player_turn && (fullBoxNo < 9 || fullBoxNo_B < 9)) {	
 				if(player_tex == tex_o && !weird_stuff && !weird_swap) {
 					audio.PlayOneShot(oSound);
 				}
@@ -848,7 +852,7 @@ public class TwinsController  : MonoBehaviour {
 				if(checkWinner()) {
 					gameOver();
 				}
-				else if(fullBoxNo < 9){
+				else if(fullBoxNo < 9 || fullBoxNo_B < 9){
 					is_AI_turn = true;
 					time_delay = Time.time;
 				}
@@ -954,9 +958,9 @@ public class TwinsController  : MonoBehaviour {
 				}
 			}
 			
-			// Same guard as the board-A path: board A's count decides whether a B-board move goes
-			// ahead and whether the AI gets a turn.
-			if(!(using_B_Board ? is_box_full_B[boxNo] : is_box_full[boxNo]) && is_player_turn && fullBoxNo < 9) {	
+			// Same guard as the board-A path: the move goes ahead, and the AI gets a turn, while
+			// either board has space.
+			if(!(using_B_Board ? is_box_full_B[boxNo] : is_box_full[boxNo]) && is_player_turn && (fullBoxNo < 9 || fullBoxNo_B < 9)) {	
 				if(player_tex == tex_o && !weird_stuff && !weird_swap) {
 					audio.PlayOneShot(oSound);
 				}
@@ -1018,7 +1022,7 @@ public class TwinsController  : MonoBehaviour {
 				if(checkWinner()) {
 					gameOver();
 				}
-				else if(fullBoxNo < 9) {
+				else if(fullBoxNo < 9 || fullBoxNo_B < 9) {
 					is_AI_turn = true;
 					time_delay = Time.time;
 				}

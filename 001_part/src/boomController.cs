@@ -104,8 +104,8 @@ public class boomController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Empties one cell, whatever it held, including a block. The caller is responsible for passing
-	/// the turn.
+	/// Empties one cell, whatever it held, including a block; only a full cell is counted down in
+	/// fullBoxNo. The caller is responsible for passing the turn.
 	/// </summary>
 	void boomedToDeathFunction(int box_number)
 	{
@@ -115,8 +115,11 @@ public class boomController : MonoBehaviour
 		GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 		player_box[box_number] = false;
 		ai_box[box_number] = false;
-		is_box_full[box_number] = false;
-		fullBoxNo--;
+		if(is_box_full[box_number] == true)
+		{
+			is_box_full[box_number] = false;
+			fullBoxNo--;
+		}
 		if(is_player_turn == true)
 		{
 			GameObject.Find("AbilityDescription_txt").GetComponent<TextMesh>().text = "You destroyed a box!";
@@ -209,8 +212,8 @@ public class boomController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Removes one random piece belonging to the opponent of whoever is acting. That opponent must
-	/// hold at least one piece for the index below to be valid.
+	/// Removes one random piece belonging to the opponent of whoever is acting. When that opponent
+	/// holds no piece, nothing is removed and the turn still passes.
 	/// </summary>
 	void chaosFunction()
 	{
@@ -228,19 +231,22 @@ public class boomController : MonoBehaviour
 				ai.Add(i);
 			}
 		}
-		if(is_player_turn == true)
+		if((is_player_turn == true ? ai.Count : player.Count) > 0)
 		{
-			random_box = ai[Random.Range(0, ai.Count)];
+			if(is_player_turn == true)
+			{
+				random_box = ai[Random.Range(0, ai.Count)];
+			}
+			else
+			{
+				random_box = player[Random.Range(0, player.Count)];
+			}
+			GameObject.Find("Box " + random_box).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
+			player_box[random_box] = false;
+			ai_box[random_box] = false;
+			is_box_full[random_box] = false;
+			fullBoxNo--;
 		}
-		else
-		{
-			random_box = player[Random.Range(0, player.Count)];
-		}
-		GameObject.Find("Box " + random_box).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
-		player_box[random_box] = false;
-		ai_box[random_box] = false;
-		is_box_full[random_box] = false;
-		fullBoxNo--;
 		audio.PlayOneShot(blockingSound);
 		if(is_player_turn == true)
 		{
@@ -778,7 +784,7 @@ public class boomController : MonoBehaviour
 
 	/// <summary>
 	/// abilityTable has 11 entries, so Length/2 is 5. On a clash with an earlier pick, a roll above
-	/// 5 is redrawn from 0–4. Otherwise, slot 2 redraws from 5–10 and slot 3 redraws from 6–10.
+	/// 5 is redrawn from 0–4, otherwise from 6–10; slot 3 rolls again while it matches either.
 	/// </summary>
 	void setRandomAbility(int abilityNum)
 	{
@@ -799,7 +805,7 @@ public class boomController : MonoBehaviour
 			}
 			else if(random <= abilityTable.Length/2)
 			{
-				ability2 = Random.Range(abilityTable.Length/2, abilityTable.Length);
+				ability2 = Random.Range(abilityTable.Length/2+1, abilityTable.Length);
 			}
 		}
 		else if(abilityNum == 3)
@@ -815,6 +821,10 @@ public class boomController : MonoBehaviour
 			else if(random <= abilityTable.Length/2)
 			{
 				ability3 = Random.Range(abilityTable.Length/2+1, abilityTable.Length);
+			}
+			if(ability3 == ability1 || ability3 == ability2)
+			{
+				setRandomAbility(3);
 			}
 		}
 	}
@@ -925,9 +935,10 @@ public class boomController : MonoBehaviour
 			Application.LoadLevel("levelSelect");
 			return;
 		}
-		// A full board ends the round even with no winner. The resetting flag stops this from
-		// firing again every frame while the next round waits.
-		if (fullBoxNo == 9 && resetting == false && gameCounter < 5) {
+		// A full board ends the round even with no winner, in round 5 the match. The resetting flag
+		// stops this from firing again every frame while the next round waits, and the won flags
+		// keep out a winning last move, which gameOver has already scored.
+		if (fullBoxNo == 9 && resetting == false && player_won == false && ai_won == false && gameCounter <= 5) {
 			gameOver ();
 		}
 		// is_AI_turn is cleared by whatever the CPU does, so it acts once inside this 2 to 3
@@ -1059,6 +1070,7 @@ public class boomController : MonoBehaviour
 				ai_box[i] = false;
 			}
 			is_AI_turn = true;
+			is_player_turn = false;
 			time_delay = Time.time;
 		} else {
 			is_player_first = true;
@@ -1158,11 +1170,17 @@ public class boomController : MonoBehaviour
 		}
 		if(abilityTable[ability] == "boomedToDeath")
 		{
-			boomedToDeathFunction(player[Random.Range(0, player.Count)]);
+			if(player.Count > 0)
+			{
+				boomedToDeathFunction(player[Random.Range(0, player.Count)]);
+			}
 		}
 		else if(abilityTable[ability] == "defect")
 		{
-			defectedFunction(player[Random.Range(0,player.Count)]);
+			if(player.Count > 0)
+			{
+				defectedFunction(player[Random.Range(0,player.Count)]);
+			}
 		}
 		else if(abilityTable[ability] == "cement")
 		{
@@ -1181,11 +1199,17 @@ public class boomController : MonoBehaviour
 		}
 		else if(abilityTable[ability] == "dismiss")
 		{
-			dismissFunction(player[Random.Range(0,player.Count)]);
+			if(player.Count > 0)
+			{
+				dismissFunction(player[Random.Range(0,player.Count)]);
+			}
 		}
 		else if(abilityTable[ability] == "bigBoom")
 		{
-			bigBoomFunction(player[Random.Range(0,player.Count)]);
+			if(player.Count > 0)
+			{
+				bigBoomFunction(player[Random.Range(0,player.Count)]);
+			}
 		}
 		else if(abilityTable[ability] == "corners")
 		{
@@ -1213,6 +1237,7 @@ public class boomController : MonoBehaviour
 		{
 			gameOver();
 			is_player_turn = false;
+			is_AI_turn = false;
 		}
 		else
 		{
