@@ -184,7 +184,7 @@ public class BoomRuleTests : Play
 	}
 
 	[Fact]
-	public void computer_ability_with_no_piece_to_take_or_a_won_line_hands_over_once()
+	public void ability_with_no_piece_to_take_hands_over_and_a_won_computer_line_scores_once()
 	{
 		foreach (int ability in new[] { 0, 1, 4, 5 })
 		{
@@ -195,6 +195,16 @@ public class BoomRuleTests : Play
 
 		computer_ability(1, new[] { 2 }, new[] { 0, 1 });
 		Assert.Equal("X k O/blue x", texture("Box 2"));
+		Player.wait(1);
+		Assert.Equal("I", text("scoreCPU"));
+
+		load("TicTacBoom");
+		boomController player = controller<boomController>();
+		mark(player, new[] { 2 }, new[] { 0, 1 });
+		set(player, "ability1", 1);
+		set(player, "time_delay", Time.time - 2);
+		Player.click("switch1_off");
+		Player.click("Box 2");
 		Player.wait(1);
 		Assert.Equal("I", text("scoreCPU"));
 	}
@@ -217,5 +227,6 @@ public class BoomRuleTests : Play
 		Player.frame();
 		Assert.Equal(180, angle("GameOver"));
 		Assert.Equal("Draw_bg", texture("GameOver"));
+		Assert.False(get<bool>(game, "is_player_turn"));
 	}
 }

@@ -1026,6 +1026,8 @@ public class boomController : MonoBehaviour
 			GameObject.Find("GameOver").renderer.material.mainTexture = Resources.Load("You Lost_bg") as Texture;
 			Show ("GameOver");
 		} else if (gameCounter == 5) {
+			is_AI_turn = false;
+			is_player_turn = false;
 			GameObject.Find("RoundTxt").GetComponent<TextMesh>().text = "";
 			if (score [0] > score [1]) {
 				GameObject.Find("playerScoreTxt").GetComponent<TextMesh>().text = getScoreText(score[0]);
@@ -1685,6 +1687,7 @@ public class boomController : MonoBehaviour
 			if(checkWinner() == true)
 			{
 				gameOver();
+				is_AI_turn = false;
 			}
 			else
 			{
