@@ -199,10 +199,10 @@ public class BoomRuleTests : Play
 		Assert.Equal("I", text("scoreCPU"));
 
 		load("TicTacBoom");
-		boomController player = controller<boomController>();
-		mark(player, new[] { 2 }, new[] { 0, 1 });
-		set(player, "ability1", 1);
-		set(player, "time_delay", Time.time - 2);
+		boomController swapped = controller<boomController>();
+		mark(swapped, new[] { 2 }, new[] { 0, 1 });
+		set(swapped, "ability1", 1);
+		set(swapped, "time_delay", Time.time - 2);
 		Player.click("switch1_off");
 		Player.click("Box 2");
 		Player.wait(1);
