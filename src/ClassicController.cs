@@ -265,7 +265,7 @@ public class ClassicController : MonoBehaviour {
 		// 500 is the value the AI returns for no move; the turn is then left as it was.
 		if(boxChoice != 500){
 			Vector3 pos = GameObject.Find("Box " + boxChoice).transform.position;
-			GameObject box = (GameObject)Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15), Quaternion.Euler(0,180,-35));		
+			Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15), Quaternion.Euler(0,180,-35));		
 			
 			fullBoxNo++;
 			if(ai_tex == tex_o){
@@ -314,7 +314,7 @@ public class ClassicController : MonoBehaviour {
 		if(!is_box_full[boxNo] && is_player_turn && fullBoxNo < 9){
 			
 			Vector3 pos = GameObject.Find("Box " + boxNo).transform.position;
-			GameObject box = (GameObject)Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15), Quaternion.Euler(0,180,-35));
+			Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15), Quaternion.Euler(0,180,-35));
 			if(player_tex == tex_o){
 				gameObject.audio.PlayOneShot(oSound);
 			}else{

@@ -194,11 +194,10 @@ public class SuddenDeathController : MonoBehaviour {
 		audio.PlayOneShot (boomSound);
 		
 		Vector3 temp;
-		GameObject fx;
 		
 		for(int i=0; i<4; i++){
 			temp = GameObject.Find("Box "+firstChoices[i]).transform.position;
-			fx = (GameObject)Instantiate(Resources.Load ("Explosion"), new Vector3 (temp.x, temp.y, 15), Quaternion.Euler(0, 180, -25));
+			Instantiate(Resources.Load ("Explosion"), new Vector3 (temp.x, temp.y, 15), Quaternion.Euler(0, 180, -25));
 		}
 		
 		GameObject.Find("Box "+firstChoices[0]).renderer.material.mainTexture = (Texture)Resources.Load("X k O/empty");
@@ -408,7 +407,7 @@ public class SuddenDeathController : MonoBehaviour {
 		if(move != 500){
 		
 			Vector3 temp = GameObject.Find("Box "+move).transform.position;
-			GameObject fx = (GameObject)Instantiate(Resources.Load ("Sparkles"), new Vector3 (temp.x, temp.y, 15), Quaternion.Euler(0, 180, -35));
+			Instantiate(Resources.Load ("Sparkles"), new Vector3 (temp.x, temp.y, 15), Quaternion.Euler(0, 180, -35));
 			
 			if(ai_tex == tex_o) audio.PlayOneShot(oSound);
 			else audio.PlayOneShot(xSound);
@@ -466,7 +465,7 @@ public class SuddenDeathController : MonoBehaviour {
 			
 			
 			Vector3 temp = GameObject.Find("Box "+boxNo).transform.position;
-			GameObject fx = (GameObject)Instantiate(Resources.Load ("Sparkles"), new Vector3 (temp.x, temp.y, 15), Quaternion.Euler(0, 180, -35));
+			Instantiate(Resources.Load ("Sparkles"), new Vector3 (temp.x, temp.y, 15), Quaternion.Euler(0, 180, -35));
 			
 			if(player_tex == tex_o) audio.PlayOneShot(oSound);
 			else audio.PlayOneShot(xSound);

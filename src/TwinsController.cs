@@ -327,11 +327,11 @@ public class TwinsController  : MonoBehaviour {
 			using_B_Board = true;
 			boxNo -= 40;
 			Vector3 pos = GameObject.Find("BoxB " + boxNo).transform.position;
-			GameObject prefab = (GameObject)Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15.0f), Quaternion.Euler (0,180,-35));
+			Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15.0f), Quaternion.Euler (0,180,-35));
 		}
 		else if(boxNo != 500) {
 			Vector3 pos = GameObject.Find("Box " + boxNo).transform.position;
-			GameObject prefab = (GameObject)Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15.0f), Quaternion.Euler (0,180,-35));
+			Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15.0f), Quaternion.Euler (0,180,-35));
 		}
 		
 		// With 500 nothing is placed and is_AI_turn stays true, so Update calls AITurn again on
@@ -695,7 +695,7 @@ public class TwinsController  : MonoBehaviour {
 			Debug.LogWarning("Not Using B Board");
 			
 			Vector3 pos = GameObject.Find("Box " + boxNo).transform.position;
-			GameObject prefab = (GameObject)Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15.0f), Quaternion.Euler (0,180,-35));
+			Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15.0f), Quaternion.Euler (0,180,-35));
 			
 			if(weird_stuff) {
 				Debug.LogWarning("Doing weird stuff");
@@ -867,7 +867,7 @@ public class TwinsController  : MonoBehaviour {
 			Debug.LogWarning("Using B Board");
 			
 			Vector3 pos = GameObject.Find("BoxB " + boxNo).transform.position;
-			GameObject prefab = (GameObject)Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15.0f), Quaternion.Euler (0,180,-35));
+			Instantiate(Resources.Load("Sparkles"), new Vector3(pos.x, pos.y, 15.0f), Quaternion.Euler (0,180,-35));
 			
 			if(weird_stuff) {
 				Debug.LogWarning("B Board & Weird stuff");

@@ -112,7 +112,7 @@ public class boomController : MonoBehaviour
 		GameObject.Find("Box " + box_number).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
 		audio.PlayOneShot(boomSound);
 		Vector3 position = GameObject.Find("Box " + box_number).transform.position;
-		GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+		Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 		player_box[box_number] = false;
 		ai_box[box_number] = false;
 		if(is_box_full[box_number] == true)
@@ -558,7 +558,7 @@ public class boomController : MonoBehaviour
 		for(int i = 0; i < is_box_full.Length; i++)
 		{
 			Vector3 position = GameObject.Find("Box " + i).transform.position;
-			GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+			Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 			GameObject.Find("Box " + i).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
 			GameObject.Find("Box " + i).renderer.material.mainTextureOffset = new Vector2(0f, 0f);
 			GameObject.Find("Box " + i).renderer.material.mainTextureScale = new Vector2(1f, 1f);
@@ -595,7 +595,7 @@ public class boomController : MonoBehaviour
 			if(is_box_full[0] == true)
 			{
 				Vector3 position = GameObject.Find("Box " + 0).transform.position;
-				GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+				Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 				GameObject.Find("Box " + 0).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture; 
 				player_box[0] = false;
 				ai_box[0] = false;
@@ -608,7 +608,7 @@ public class boomController : MonoBehaviour
 			if(is_box_full[1] == true)
 			{
 				Vector3 position = GameObject.Find("Box " + 1).transform.position;
-				GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+				Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 				GameObject.Find("Box " + 1).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
 				player_box[1] = false;
 				ai_box[1] = false;
@@ -621,7 +621,7 @@ public class boomController : MonoBehaviour
 			if(is_box_full[2] == true)
 			{
 				Vector3 position = GameObject.Find("Box " + 2).transform.position;
-				GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+				Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 				GameObject.Find("Box " + 2).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
 				player_box[2] = false;
 				ai_box[2] = false;
@@ -634,7 +634,7 @@ public class boomController : MonoBehaviour
 			if(is_box_full[3] == true)
 			{
 				Vector3 position = GameObject.Find("Box " + 3).transform.position;
-				GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+				Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 				GameObject.Find("Box " + 3).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
 				player_box[3] = false;
 				ai_box[3] = false;
@@ -647,7 +647,7 @@ public class boomController : MonoBehaviour
 			if(is_box_full[4] == true)
 			{
 				Vector3 position = GameObject.Find("Box " + 4).transform.position;
-				GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+				Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 				GameObject.Find("Box " + 4).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
 				player_box[4] = false;
 				ai_box[4] = false;
@@ -660,7 +660,7 @@ public class boomController : MonoBehaviour
 			if(is_box_full[5] == true)
 			{
 				Vector3 position = GameObject.Find("Box " + 5).transform.position;
-				GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+				Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 				GameObject.Find("Box " + 5).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
 				player_box[5] = false;
 				ai_box[5] = false;
@@ -673,7 +673,7 @@ public class boomController : MonoBehaviour
 			if(is_box_full[6] == true)
 			{
 				Vector3 position = GameObject.Find("Box " + 6).transform.position;
-				GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+				Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 				GameObject.Find("Box " + 6).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
 				player_box[6] = false;
 				ai_box[6] = false;
@@ -686,7 +686,7 @@ public class boomController : MonoBehaviour
 			if(is_box_full[7] == true)
 			{
 				Vector3 position = GameObject.Find("Box " + 7).transform.position;
-				GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+				Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 				GameObject.Find("Box " + 7).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture; 
 				player_box[7] = false;
 				ai_box[7] = false;
@@ -699,7 +699,7 @@ public class boomController : MonoBehaviour
 			if(is_box_full[8] == true)
 			{
 				Vector3 position = GameObject.Find("Box " + 8).transform.position;
-				GameObject particle = (GameObject)Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
+				Instantiate(Resources.Load("Explosion"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -25f));
 				GameObject.Find("Box " + 8).renderer.material.mainTexture = Resources.Load("X k O/empty") as Texture;
 				player_box[8] = false;
 				ai_box[8] = false;
@@ -1260,7 +1260,7 @@ public class boomController : MonoBehaviour
 		{
 
 			Vector3 position = GameObject.Find("Box " + move).transform.position;
-			GameObject particle = (GameObject)Instantiate(Resources.Load("Sparkles"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -35f));
+			Instantiate(Resources.Load("Sparkles"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -35f));
 			fullBoxNo++;
 			if(ai_tex == tex_o)
 			{
@@ -1291,7 +1291,7 @@ public class boomController : MonoBehaviour
 			addRecaller();
 			GameObject.Find("AbilityDescription_txt").GetComponent<TextMesh>().text = "";
 			Vector3 position = GameObject.Find("Box " + boxNo).transform.position;
-			GameObject particle = (GameObject)Instantiate(Resources.Load("Sparkles"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -35f));
+			Instantiate(Resources.Load("Sparkles"), new Vector3(position.x, position.y, 15f), Quaternion.Euler(0f, 180f, -35f));
 
 			if(player_tex == tex_o)
 			{
