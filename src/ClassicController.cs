@@ -370,7 +370,7 @@ public class ClassicController : MonoBehaviour {
 	/// </summary>
 	void ButtonClick(string senderName) {		
 		
-		string[] senderNameTk = senderName.Split(' '); 		
+		string[] splitName = senderName.Split(' '); 		
 		
 		if(senderName == "SoundBtn"){
 			// A missing "sound" key counts as sound on, so the first press mutes.
@@ -392,8 +392,8 @@ public class ClassicController : MonoBehaviour {
 		}else if(senderName == "ExitBtn"){
 			gameObject.audio.PlayOneShot(buttonSound);
 			Application.Quit();
-		}else if(senderNameTk[0] == "Box"){
-			playerTurn(int.Parse(senderNameTk[1]));
+		}else if(splitName[0] == "Box"){
+			playerTurn(int.Parse(splitName[1]));
 		}else{ 
 			gameObject.audio.PlayOneShot(buttonSound);
 		}

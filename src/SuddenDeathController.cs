@@ -227,16 +227,16 @@ public class SuddenDeathController : MonoBehaviour {
 		
 		// The five surviving moves keep their original order, so the next overflow again removes
 		// the oldest ones.
-		int[] temp3 = new int[5];//remainingBoxes
+		int[] remainingBoxes = new int[5];
 		
 		for(int i=4; i<9; i++){
-			temp3[i-4] = firstChoices[i];
+			remainingBoxes[i-4] = firstChoices[i];
 		}
 		
 		firstChoices.Clear();
 		
 		for(int i=0; i<5; i++){
-			firstChoices.Add(temp3[i]);
+			firstChoices.Add(remainingBoxes[i]);
 		}
 		
 		// Nine boxes minus the four cleared gives five. Play continues in the same round without

@@ -1040,8 +1040,7 @@ public class TwinsController  : MonoBehaviour {
 	/// as the index 0..8.
 	/// </summary>
 	private void ButtonClick(string senderName) {
-		// " "[0] is the space character, so names are split on spaces.
-		string[] split = senderName.Split(" "[0]);
+		string[] split = senderName.Split(' ');
 		if(senderName == "SoundBtn") {
 			// A missing "sound" key counts as sound on, so the first press mutes; Start reads the
 			// same key to mute at launch.

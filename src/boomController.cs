@@ -1377,7 +1377,7 @@ public class boomController : MonoBehaviour
 
 	void ButtonClick(string senderName) {
 		// Board cells arrive as "Box N", so part [1] is the cell index for those names.
-		string[] allNumbers = senderName.Split (' ');
+		string[] splitName = senderName.Split (' ');
 		// The sound toggle's first use with no stored value mutes, matching the unmuted default in
 		// Start.
 		if (senderName == "SoundBtn") {
@@ -1622,26 +1622,26 @@ public class boomController : MonoBehaviour
 				is_AI_turn = false;
 			}
 		}
-		else if (allNumbers [0] == "Box" && is_using_ability == false) {
-			playerTurn (int.Parse(allNumbers [1]));
+		else if (splitName [0] == "Box" && is_using_ability == false) {
+			playerTurn (int.Parse(splitName [1]));
 			}
-		else if(allNumbers [0] == "Box" && is_using_ability == true)
+		else if(splitName [0] == "Box" && is_using_ability == true)
 		{
 			is_using_ability = false;
 			is_AI_turn = true;
 			if(boomedToDeath == true)
 			{
-				boomedToDeathFunction(int.Parse(allNumbers[1]));
+				boomedToDeathFunction(int.Parse(splitName[1]));
 				boomedToDeath = false;
 			}
 			else if(defect == true)
 			{
 				// Defect needs an occupied cell. Cement and Dismiss need an empty one.
-				if(is_box_full[int.Parse(allNumbers[1])] == true)
+				if(is_box_full[int.Parse(splitName[1])] == true)
 				{
 					defect = false;
 					audio.PlayOneShot(transform);
-					defectedFunction(int.Parse(allNumbers[1]));
+					defectedFunction(int.Parse(splitName[1]));
 				}
 				else
 				{
@@ -1651,7 +1651,7 @@ public class boomController : MonoBehaviour
 			}
 			else if(cement == true)
 			{
-				if(is_box_full[int.Parse(allNumbers[1])] == true)
+				if(is_box_full[int.Parse(splitName[1])] == true)
 				{
 					audio.PlayOneShot(wrong);
 					cement = false;
@@ -1660,12 +1660,12 @@ public class boomController : MonoBehaviour
 				{
 					cement = false;
 					audio.PlayOneShot(blockingSound);
-					cementFunction(int.Parse(allNumbers[1]));
+					cementFunction(int.Parse(splitName[1]));
 				}
 			}
 			else if(dismiss == true)
 			{
-				if(is_box_full[int.Parse(allNumbers[1])] == true)
+				if(is_box_full[int.Parse(splitName[1])] == true)
 				{
 					audio.PlayOneShot(wrong);
 					dismiss = false;
@@ -1674,13 +1674,13 @@ public class boomController : MonoBehaviour
 				{
 					dismiss = false;
 					audio.PlayOneShot(blockingSound);
-					dismissFunction(int.Parse(allNumbers[1]));
+					dismissFunction(int.Parse(splitName[1]));
 				}
 			}
 			else if(bigBoom == true)
 			{
 				audio.PlayOneShot(boomSound);
-				bigBoomFunction(int.Parse(allNumbers[1]));
+				bigBoomFunction(int.Parse(splitName[1]));
 				bigBoom = false;
 			}
 			is_player_turn = false;
