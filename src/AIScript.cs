@@ -386,8 +386,8 @@ public class AIScript : MonoBehaviour
 	/// </summary>
 	public static int AIChoice_Medium(bool[] is_box_full, bool[] ai_box, bool[] player_box)
 	{
-		bool forget_1 = false;
-		bool forget_2 = false;
+		bool forget_win = false;
+		bool forget_block = false;
 
 		// Random.Range with int arguments excludes the maximum, so it yields 0 to 99. Values 85 to
 		// 99 make 15 of 100, a 15% chance to ignore every winning move on this call. The next draw
@@ -395,11 +395,11 @@ public class AIScript : MonoBehaviour
 		// together about 2.25% of the time.
 		if (Random.Range(0, 100) > 84)
 		{
-			forget_1 = true;
+			forget_win = true;
 		}
 		if (Random.Range(0, 100) > 84)
 		{
-			forget_2 = true;
+			forget_block = true;
 		}
 
 		// final collects the two empty cells of each line that holds exactly one AI mark. final1
@@ -408,274 +408,274 @@ public class AIScript : MonoBehaviour
 		List<int> final1 = new List<int>();
 
 		//ai===========================
-		if (!forget_1 && ai_box[0] && ai_box[1] && !is_box_full[2])
+		if (!forget_win && ai_box[0] && ai_box[1] && !is_box_full[2])
 		{
 			return 2;
 		}
-		if (!forget_1 && ai_box[0] && !is_box_full[1] && ai_box[2])
+		if (!forget_win && ai_box[0] && !is_box_full[1] && ai_box[2])
 		{
 			return 1;
 		}
-		if (!forget_1 && !is_box_full[0] && ai_box[1] && ai_box[2])
+		if (!forget_win && !is_box_full[0] && ai_box[1] && ai_box[2])
 		{
 			return 0;
 		}
 		if (
-			!forget_1 && ai_box[3] && ai_box[4] && !is_box_full[5]
+			!forget_win && ai_box[3] && ai_box[4] && !is_box_full[5]
 			)
 		{
 			return 5;
 		}
-		if (!forget_1 && ai_box[3] && !is_box_full[4] && ai_box[5])
+		if (!forget_win && ai_box[3] && !is_box_full[4] && ai_box[5])
 		{
 			return 4;
 		}
-		if (!forget_1 && !is_box_full[3] && ai_box[4] && ai_box[5])
+		if (!forget_win && !is_box_full[3] && ai_box[4] && ai_box[5])
 		{
 			return 3;
 		}
 		if (
-			!forget_1 && ai_box[6] && ai_box[7] && !is_box_full[8]
+			!forget_win && ai_box[6] && ai_box[7] && !is_box_full[8]
 			)
 		{
 			return 8;
 		}
-		if (!forget_1 && ai_box[6] && !is_box_full[7] && ai_box[8])
+		if (!forget_win && ai_box[6] && !is_box_full[7] && ai_box[8])
 		{
 			return 7;
 		}
-		if (!forget_1 && !is_box_full[6] && ai_box[7] && ai_box[8])
+		if (!forget_win && !is_box_full[6] && ai_box[7] && ai_box[8])
 		{
 			return 6;
 		}
 
 		if (
-			!forget_1 && ai_box[0] && ai_box[3] && !is_box_full[6]
+			!forget_win && ai_box[0] && ai_box[3] && !is_box_full[6]
 			)
 		{
 			return 6;
 		}
 		if (
-			!forget_1 && ai_box[0] && !is_box_full[3] && ai_box[6]
+			!forget_win && ai_box[0] && !is_box_full[3] && ai_box[6]
 			)
 		{
 			return 3;
 		}
 		if (
-			!forget_1 && !is_box_full[0] && ai_box[3] && ai_box[6]
+			!forget_win && !is_box_full[0] && ai_box[3] && ai_box[6]
 			)
 		{
 			return 0;
 		}
 
 		if (
-			!forget_1 && ai_box[1] && ai_box[4] && !is_box_full[7]
+			!forget_win && ai_box[1] && ai_box[4] && !is_box_full[7]
 			)
 		{
 			return 7;
 		}
 		if (
-			!forget_1 && ai_box[1] && !is_box_full[4] && ai_box[7]
+			!forget_win && ai_box[1] && !is_box_full[4] && ai_box[7]
 			)
 		{
 			return 4;
 		}
 		if (
-			!forget_1 && !is_box_full[1] && ai_box[4] && ai_box[7]
+			!forget_win && !is_box_full[1] && ai_box[4] && ai_box[7]
 			)
 		{
 			return 1;
 		}
 
 		if (
-			!forget_1 && ai_box[2] && ai_box[5] && !is_box_full[8]
+			!forget_win && ai_box[2] && ai_box[5] && !is_box_full[8]
 			)
 		{
 			return 8;
 		}
 		if (
-			!forget_1 && ai_box[2] && !is_box_full[5] && ai_box[8]
+			!forget_win && ai_box[2] && !is_box_full[5] && ai_box[8]
 			)
 		{
 			return 5;
 		}
 		if (
-			!forget_1 && !is_box_full[2] && ai_box[5] && ai_box[8]
+			!forget_win && !is_box_full[2] && ai_box[5] && ai_box[8]
 			)
 		{
 			return 2;
 		}
 
 		if (
-			!forget_1 && ai_box[0] && ai_box[4] && !is_box_full[8]
+			!forget_win && ai_box[0] && ai_box[4] && !is_box_full[8]
 			)
 		{
 			return 8;
 		}
 		if (
-			!forget_1 && ai_box[0] && !is_box_full[4] && ai_box[8]
+			!forget_win && ai_box[0] && !is_box_full[4] && ai_box[8]
 			)
 		{
 			return 4;
 		}
 		if (
-			!forget_1 && !is_box_full[0] && ai_box[4] && ai_box[8]
+			!forget_win && !is_box_full[0] && ai_box[4] && ai_box[8]
 			)
 		{
 			return 0;
 		}
 
 		if (
-			!forget_1 && ai_box[2] && ai_box[4] && !is_box_full[6]
+			!forget_win && ai_box[2] && ai_box[4] && !is_box_full[6]
 			)
 		{
 			return 6;
 		}
 		if (
-			!forget_1 && ai_box[2] && !is_box_full[4] && ai_box[6]
+			!forget_win && ai_box[2] && !is_box_full[4] && ai_box[6]
 			)
 		{
 			return 4;
 		}
 		if (
-			!forget_1 && !is_box_full[2] && ai_box[4] && ai_box[6]
+			!forget_win && !is_box_full[2] && ai_box[4] && ai_box[6]
 			)
 		{
 			return 2;
 		}
 
 		//player===================
-		if (!forget_2 && player_box[0] && player_box[1] && !is_box_full[2])
+		if (!forget_block && player_box[0] && player_box[1] && !is_box_full[2])
 		{
 			return 2;
 		}
-		if (!forget_2 && player_box[0] && !is_box_full[1] && player_box[2])
+		if (!forget_block && player_box[0] && !is_box_full[1] && player_box[2])
 		{
 			return 1;
 		}
-		if (!forget_2 && !is_box_full[0] && player_box[1] && player_box[2])
+		if (!forget_block && !is_box_full[0] && player_box[1] && player_box[2])
 		{
 			return 0;
 		}
 		if (
-			!forget_2 && player_box[3] && player_box[4] && !is_box_full[5]
+			!forget_block && player_box[3] && player_box[4] && !is_box_full[5]
 			)
 		{
 			return 5;
 		}
-		if (!forget_2 && player_box[3] && !is_box_full[4] && player_box[5])
+		if (!forget_block && player_box[3] && !is_box_full[4] && player_box[5])
 		{
 			return 4;
 		}
-		if (!forget_2 && !is_box_full[3] && player_box[4] && player_box[5])
+		if (!forget_block && !is_box_full[3] && player_box[4] && player_box[5])
 		{
 			return 3;
 		}
 		if (
-			!forget_2 && player_box[6] && player_box[7] && !is_box_full[8]
+			!forget_block && player_box[6] && player_box[7] && !is_box_full[8]
 			)
 		{
 			return 8;
 		}
-		if (!forget_2 && player_box[6] && !is_box_full[7] && player_box[8])
+		if (!forget_block && player_box[6] && !is_box_full[7] && player_box[8])
 		{
 			return 7;
 		}
-		if (!forget_2 && !is_box_full[6] && player_box[7] && player_box[8])
+		if (!forget_block && !is_box_full[6] && player_box[7] && player_box[8])
 		{
 			return 6;
 		}
 
 		if (
-			!forget_2 && player_box[0] && player_box[3] && !is_box_full[6]
+			!forget_block && player_box[0] && player_box[3] && !is_box_full[6]
 			)
 		{
 			return 6;
 		}
 		if (
-			!forget_2 && player_box[0] && !is_box_full[3] && player_box[6]
+			!forget_block && player_box[0] && !is_box_full[3] && player_box[6]
 			)
 		{
 			return 3;
 		}
 		if (
-			!forget_2 && !is_box_full[0] && player_box[3] && player_box[6]
+			!forget_block && !is_box_full[0] && player_box[3] && player_box[6]
 			)
 		{
 			return 0;
 		}
 
 		if (
-			!forget_2 && player_box[1] && player_box[4] && !is_box_full[7]
+			!forget_block && player_box[1] && player_box[4] && !is_box_full[7]
 			)
 		{
 			return 7;
 		}
 		if (
-			!forget_2 && player_box[1] && !is_box_full[4] && player_box[7]
+			!forget_block && player_box[1] && !is_box_full[4] && player_box[7]
 			)
 		{
 			return 4;
 		}
 		if (
-			!forget_2 && !is_box_full[1] && player_box[4] && player_box[7]
+			!forget_block && !is_box_full[1] && player_box[4] && player_box[7]
 			)
 		{
 			return 1;
 		}
 
 		if (
-			!forget_2 && player_box[2] && player_box[5] && !is_box_full[8]
+			!forget_block && player_box[2] && player_box[5] && !is_box_full[8]
 			)
 		{
 			return 8;
 		}
 		if (
-			!forget_2 && player_box[2] && !is_box_full[5] && player_box[8]
+			!forget_block && player_box[2] && !is_box_full[5] && player_box[8]
 			)
 		{
 			return 5;
 		}
 		if (
-			!forget_2 && !is_box_full[2] && player_box[5] && player_box[8]
+			!forget_block && !is_box_full[2] && player_box[5] && player_box[8]
 			)
 		{
 			return 2;
 		}
 
 		if (
-			!forget_2 && player_box[0] && player_box[4] && !is_box_full[8]
+			!forget_block && player_box[0] && player_box[4] && !is_box_full[8]
 			)
 		{
 			return 8;
 		}
 		if (
-			!forget_2 && player_box[0] && !is_box_full[4] && player_box[8]
+			!forget_block && player_box[0] && !is_box_full[4] && player_box[8]
 			)
 		{
 			return 4;
 		}
 		if (
-			!forget_2 && !is_box_full[0] && player_box[4] && player_box[8]
+			!forget_block && !is_box_full[0] && player_box[4] && player_box[8]
 			)
 		{
 			return 0;
 		}
 
 		if (
-			!forget_2 && player_box[2] && player_box[4] && !is_box_full[6]
+			!forget_block && player_box[2] && player_box[4] && !is_box_full[6]
 			)
 		{
 			return 6;
 		}
 		if (
-			!forget_2 && player_box[2] && !is_box_full[4] && player_box[6]
+			!forget_block && player_box[2] && !is_box_full[4] && player_box[6]
 			)
 		{
 			return 4;
 		}
 		if (
-			!forget_2 && !is_box_full[2] && player_box[4] && player_box[6]
+			!forget_block && !is_box_full[2] && player_box[4] && player_box[6]
 			)
 		{
 			return 2;

@@ -57,25 +57,25 @@ public class AIScript_Twins : MonoBehaviour {
 	/// false.
 	/// </summary>
 	public static int AIChoice_Easy(bool[] is_box_full, bool[] ai_box, bool[] player_box, bool[] is_box_fullB, bool[] ai_boxB, bool[] player_boxB) {
-        bool playerperfect_row = false;
-        bool playerperfect_diagonal = false;
-        bool playerperfect_corners = false;
+        bool forget_win = false;
+        bool forget_extend = false;
+        bool forget_block = false;
         // Random.Range with int arguments excludes its upper bound, so it yields 0 to 99. The
         // values 60 to 99 pass this test, which gives each flag a 40% chance of being set.
         if (UnityEngine.Random.Range(0, 100) > 59) {
             // When this flag is set, the checks for the computer's own winning move are all
             // skipped for this turn, on both boards.
-            playerperfect_row = true;
+            forget_win = true;
         }
         if (UnityEngine.Random.Range(0, 100) > 59) {
             // When this flag is set, the checks that block the player's two-in-a-line are skipped
             // for this turn, on both boards.
-            playerperfect_corners = true;
+            forget_block = true;
         }
         if (UnityEngine.Random.Range(0, 100) > 59) {
             // When this flag is set, the line-extension candidates are not collected for this
             // turn.
-            playerperfect_diagonal = true;
+            forget_extend = true;
         }
 
         // Holds first the line-extension candidates and later, if there are none, the fallback
@@ -84,148 +84,148 @@ public class AIScript_Twins : MonoBehaviour {
         List<int> easy_or = new List<int>();
         //check for near wins
         //table A rows
-        if (!playerperfect_row && ai_box[0] && ai_box[1] && is_box_full[2] == false) { return 2; }
-        else if (!playerperfect_row && ai_box[0] && is_box_full[1] == false && ai_box[2]) { return 1; }
-        else if (!playerperfect_row && is_box_full[0] == false && ai_box[1] && ai_box[2]) { return 0; }
+        if (!forget_win && ai_box[0] && ai_box[1] && is_box_full[2] == false) { return 2; }
+        else if (!forget_win && ai_box[0] && is_box_full[1] == false && ai_box[2]) { return 1; }
+        else if (!forget_win && is_box_full[0] == false && ai_box[1] && ai_box[2]) { return 0; }
 
-        else if (!playerperfect_row && ai_box[3] && ai_box[4] && is_box_full[5] == false) { return 5; }
-        else if (!playerperfect_row && ai_box[3] && is_box_full[4] == false && ai_box[5]) { return 4; }
-        else if (!playerperfect_row && is_box_full[3] == false && ai_box[4] && ai_box[5]) { return 3; }
+        else if (!forget_win && ai_box[3] && ai_box[4] && is_box_full[5] == false) { return 5; }
+        else if (!forget_win && ai_box[3] && is_box_full[4] == false && ai_box[5]) { return 4; }
+        else if (!forget_win && is_box_full[3] == false && ai_box[4] && ai_box[5]) { return 3; }
 
-        else if (!playerperfect_row && ai_box[6] && ai_box[7] && is_box_full[8] == false) { return 8; }
-        else if (!playerperfect_row && ai_box[6] && is_box_full[7] == false && ai_box[8]) { return 7; }
-        else if (!playerperfect_row && is_box_full[6] == false && ai_box[7] && ai_box[8]) { return 6; }
+        else if (!forget_win && ai_box[6] && ai_box[7] && is_box_full[8] == false) { return 8; }
+        else if (!forget_win && ai_box[6] && is_box_full[7] == false && ai_box[8]) { return 7; }
+        else if (!forget_win && is_box_full[6] == false && ai_box[7] && ai_box[8]) { return 6; }
 
         //table A columns
-        else if (!playerperfect_row && ai_box[0] && ai_box[3] && is_box_full[6] == false) { return 6; }
-        else if (!playerperfect_row && ai_box[0] && is_box_full[3] == false && ai_box[6]) { return 3; }
-        else if (!playerperfect_row && is_box_full[0] == false && ai_box[3] && ai_box[6]) { return 0; }
+        else if (!forget_win && ai_box[0] && ai_box[3] && is_box_full[6] == false) { return 6; }
+        else if (!forget_win && ai_box[0] && is_box_full[3] == false && ai_box[6]) { return 3; }
+        else if (!forget_win && is_box_full[0] == false && ai_box[3] && ai_box[6]) { return 0; }
 
-        else if (!playerperfect_row && ai_box[1] && ai_box[4] && is_box_full[7] == false) { return 7; }
-        else if (!playerperfect_row && ai_box[1] && is_box_full[4] == false && ai_box[7]) { return 4; }
-        else if (!playerperfect_row && is_box_full[1] == false && ai_box[4] && ai_box[7]) { return 1; }
+        else if (!forget_win && ai_box[1] && ai_box[4] && is_box_full[7] == false) { return 7; }
+        else if (!forget_win && ai_box[1] && is_box_full[4] == false && ai_box[7]) { return 4; }
+        else if (!forget_win && is_box_full[1] == false && ai_box[4] && ai_box[7]) { return 1; }
 
-        else if (!playerperfect_row && ai_box[2] && ai_box[5] && is_box_full[8] == false) { return 8; }
-        else if (!playerperfect_row && ai_box[2] && is_box_full[5] == false && ai_box[8]) { return 5; }
-        else if (!playerperfect_row && is_box_full[2] == false && ai_box[5] && ai_box[8]) { return 2; }
+        else if (!forget_win && ai_box[2] && ai_box[5] && is_box_full[8] == false) { return 8; }
+        else if (!forget_win && ai_box[2] && is_box_full[5] == false && ai_box[8]) { return 5; }
+        else if (!forget_win && is_box_full[2] == false && ai_box[5] && ai_box[8]) { return 2; }
 
         //table A diagonals
-        else if (!playerperfect_row && ai_box[0] && ai_box[4] && is_box_full[8] == false) { return 8; }
-        else if (!playerperfect_row && ai_box[0] && is_box_full[4] == false && ai_box[8]) { return 4; }
-        else if (!playerperfect_row && is_box_full[0] == false && ai_box[4] && ai_box[8]) { return 0; }
+        else if (!forget_win && ai_box[0] && ai_box[4] && is_box_full[8] == false) { return 8; }
+        else if (!forget_win && ai_box[0] && is_box_full[4] == false && ai_box[8]) { return 4; }
+        else if (!forget_win && is_box_full[0] == false && ai_box[4] && ai_box[8]) { return 0; }
 
-        else if (!playerperfect_row && ai_box[2] && ai_box[4] && is_box_full[6] == false) { return 6; }
-        else if (!playerperfect_row && ai_box[2] && is_box_full[4] == false && ai_box[6]) { return 4; }
-        else if (!playerperfect_row && is_box_full[2] == false && ai_box[4] && ai_box[6]) { return 2; }
+        else if (!forget_win && ai_box[2] && ai_box[4] && is_box_full[6] == false) { return 6; }
+        else if (!forget_win && ai_box[2] && is_box_full[4] == false && ai_box[6]) { return 4; }
+        else if (!forget_win && is_box_full[2] == false && ai_box[4] && ai_box[6]) { return 2; }
 
         //table B rows
-        else if (!playerperfect_row && ai_boxB[0] && ai_boxB[1] && is_box_fullB[2] == false) { return 42; }
-        else if (!playerperfect_row && ai_boxB[0] && is_box_fullB[1] == false && ai_boxB[2]) { return 41; }
-        else if (!playerperfect_row && is_box_fullB[0] == false && ai_boxB[1] && ai_boxB[2]) { return 40; }
+        else if (!forget_win && ai_boxB[0] && ai_boxB[1] && is_box_fullB[2] == false) { return 42; }
+        else if (!forget_win && ai_boxB[0] && is_box_fullB[1] == false && ai_boxB[2]) { return 41; }
+        else if (!forget_win && is_box_fullB[0] == false && ai_boxB[1] && ai_boxB[2]) { return 40; }
 
-        else if (!playerperfect_row && ai_boxB[3] && ai_boxB[4] && is_box_fullB[5] == false) { return 45; }
-        else if (!playerperfect_row && ai_boxB[3] && is_box_fullB[4] == false && ai_boxB[5]) { return 44; }
-        else if (!playerperfect_row && is_box_fullB[3] == false && ai_boxB[4] && ai_boxB[5]) { return 43; }
+        else if (!forget_win && ai_boxB[3] && ai_boxB[4] && is_box_fullB[5] == false) { return 45; }
+        else if (!forget_win && ai_boxB[3] && is_box_fullB[4] == false && ai_boxB[5]) { return 44; }
+        else if (!forget_win && is_box_fullB[3] == false && ai_boxB[4] && ai_boxB[5]) { return 43; }
 
-        else if (!playerperfect_row && ai_boxB[6] && ai_boxB[7] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_row && ai_boxB[6] && is_box_fullB[7] == false && ai_boxB[8]) { return 47; }
-        else if (!playerperfect_row && is_box_fullB[6] == false && ai_boxB[7] && ai_boxB[8]) { return 46; }
+        else if (!forget_win && ai_boxB[6] && ai_boxB[7] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_win && ai_boxB[6] && is_box_fullB[7] == false && ai_boxB[8]) { return 47; }
+        else if (!forget_win && is_box_fullB[6] == false && ai_boxB[7] && ai_boxB[8]) { return 46; }
 
         //table B columns
-        else if (!playerperfect_row && ai_boxB[0] && ai_boxB[3] && is_box_fullB[6] == false) { return 46; }
-        else if (!playerperfect_row && ai_boxB[0] && is_box_fullB[3] == false && ai_boxB[6]) { return 43; }
-        else if (!playerperfect_row && is_box_fullB[0] == false && ai_boxB[3] && ai_boxB[6]) { return 40; }
+        else if (!forget_win && ai_boxB[0] && ai_boxB[3] && is_box_fullB[6] == false) { return 46; }
+        else if (!forget_win && ai_boxB[0] && is_box_fullB[3] == false && ai_boxB[6]) { return 43; }
+        else if (!forget_win && is_box_fullB[0] == false && ai_boxB[3] && ai_boxB[6]) { return 40; }
 
-        else if (!playerperfect_row && ai_boxB[1] && ai_boxB[4] && is_box_fullB[7] == false) { return 47; }
-        else if (!playerperfect_row && ai_boxB[1] && is_box_fullB[4] == false && ai_boxB[7]) { return 44; }
-        else if (!playerperfect_row && is_box_fullB[1] == false && ai_boxB[4] && ai_boxB[7]) { return 41; }
+        else if (!forget_win && ai_boxB[1] && ai_boxB[4] && is_box_fullB[7] == false) { return 47; }
+        else if (!forget_win && ai_boxB[1] && is_box_fullB[4] == false && ai_boxB[7]) { return 44; }
+        else if (!forget_win && is_box_fullB[1] == false && ai_boxB[4] && ai_boxB[7]) { return 41; }
 
-        else if (!playerperfect_row && ai_boxB[2] && ai_boxB[5] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_row && ai_boxB[2] && is_box_fullB[5] == false && ai_boxB[8]) { return 45; }
-        else if (!playerperfect_row && is_box_fullB[2] == false && ai_boxB[5] && ai_boxB[8]) { return 42; }
+        else if (!forget_win && ai_boxB[2] && ai_boxB[5] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_win && ai_boxB[2] && is_box_fullB[5] == false && ai_boxB[8]) { return 45; }
+        else if (!forget_win && is_box_fullB[2] == false && ai_boxB[5] && ai_boxB[8]) { return 42; }
 
         //table B diagonals
-        else if (!playerperfect_row && ai_boxB[0] && ai_boxB[4] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_row && ai_boxB[0] && is_box_fullB[4] == false && ai_boxB[8]) { return 44; }
-        else if (!playerperfect_row && is_box_fullB[0] == false && ai_boxB[4] && ai_boxB[8]) { return 40; }
+        else if (!forget_win && ai_boxB[0] && ai_boxB[4] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_win && ai_boxB[0] && is_box_fullB[4] == false && ai_boxB[8]) { return 44; }
+        else if (!forget_win && is_box_fullB[0] == false && ai_boxB[4] && ai_boxB[8]) { return 40; }
 
-        else if (!playerperfect_row && ai_boxB[2] && ai_boxB[4] && is_box_fullB[6] == false) { return 46; }
-        else if (!playerperfect_row && ai_boxB[2] && is_box_fullB[4] == false && ai_boxB[6]) { return 44; }
-        else if (!playerperfect_row && is_box_fullB[2] == false && ai_boxB[4] && ai_boxB[6]) { return 42; }
+        else if (!forget_win && ai_boxB[2] && ai_boxB[4] && is_box_fullB[6] == false) { return 46; }
+        else if (!forget_win && ai_boxB[2] && is_box_fullB[4] == false && ai_boxB[6]) { return 44; }
+        else if (!forget_win && is_box_fullB[2] == false && ai_boxB[4] && ai_boxB[6]) { return 42; }
 
         //table A player near wins
-        if(!playerperfect_corners && player_box[0] && player_box[1] && is_box_full[2] == false) { return 2; }
-        else if (!playerperfect_corners && player_box[0] && is_box_full[1] == false && player_box[2]) { return 1; }
-        else if (!playerperfect_corners && is_box_full[0] == false && player_box[1] && player_box[2]) { return 0; }
+        if(!forget_block && player_box[0] && player_box[1] && is_box_full[2] == false) { return 2; }
+        else if (!forget_block && player_box[0] && is_box_full[1] == false && player_box[2]) { return 1; }
+        else if (!forget_block && is_box_full[0] == false && player_box[1] && player_box[2]) { return 0; }
 
-        else if(!playerperfect_corners && player_box[3] && player_box[4] && is_box_full[5] == false) { return 5; }
-        else if(!playerperfect_corners && player_box[3] && is_box_full[4] == false && player_box[5]) { return 4; }
-        else if(!playerperfect_corners && is_box_full[3] == false && player_box[4] && player_box[5]) { return 3; }
+        else if(!forget_block && player_box[3] && player_box[4] && is_box_full[5] == false) { return 5; }
+        else if(!forget_block && player_box[3] && is_box_full[4] == false && player_box[5]) { return 4; }
+        else if(!forget_block && is_box_full[3] == false && player_box[4] && player_box[5]) { return 3; }
 
-        else if(!playerperfect_corners && player_box[6] && player_box[7] && is_box_full[8] == false) { return 8; }
-        else if(!playerperfect_corners && player_box[6] && is_box_full[7] == false && player_box[8]) { return 7; }
-        else if(!playerperfect_corners && is_box_full[6] == false && player_box[7] && player_box[8]) { return 6; }
+        else if(!forget_block && player_box[6] && player_box[7] && is_box_full[8] == false) { return 8; }
+        else if(!forget_block && player_box[6] && is_box_full[7] == false && player_box[8]) { return 7; }
+        else if(!forget_block && is_box_full[6] == false && player_box[7] && player_box[8]) { return 6; }
 
         //table A columns
-        else if(!playerperfect_corners && player_box[0] && player_box[3] && is_box_full[6] == false) { return 6; }
-        else if(!playerperfect_corners && player_box[0] && is_box_full[3] == false && player_box[6]) { return 3; }
-        else if(!playerperfect_corners && is_box_full[0] == false && player_box[3] && player_box[6]) { return 0; }
+        else if(!forget_block && player_box[0] && player_box[3] && is_box_full[6] == false) { return 6; }
+        else if(!forget_block && player_box[0] && is_box_full[3] == false && player_box[6]) { return 3; }
+        else if(!forget_block && is_box_full[0] == false && player_box[3] && player_box[6]) { return 0; }
 
-        else if(!playerperfect_corners && player_box[1] && player_box[4] && is_box_full[7] == false) { return 7; }
-        else if(!playerperfect_corners && player_box[1] && is_box_full[4] == false && player_box[7]) { return 4; }
-        else if(!playerperfect_corners && is_box_full[1] == false && player_box[4] && player_box[7]) { return 1; }
+        else if(!forget_block && player_box[1] && player_box[4] && is_box_full[7] == false) { return 7; }
+        else if(!forget_block && player_box[1] && is_box_full[4] == false && player_box[7]) { return 4; }
+        else if(!forget_block && is_box_full[1] == false && player_box[4] && player_box[7]) { return 1; }
 
-        else if(!playerperfect_corners && player_box[2] && player_box[5] && is_box_full[8] == false) { return 8; }
-        else if(!playerperfect_corners && player_box[2] && is_box_full[5] == false && player_box[8]) { return 5; }
-        else if(!playerperfect_corners && is_box_full[2] == false && player_box[5] && player_box[8]) { return 2; }
+        else if(!forget_block && player_box[2] && player_box[5] && is_box_full[8] == false) { return 8; }
+        else if(!forget_block && player_box[2] && is_box_full[5] == false && player_box[8]) { return 5; }
+        else if(!forget_block && is_box_full[2] == false && player_box[5] && player_box[8]) { return 2; }
 
         //table A diagonals
-        else if(!playerperfect_corners && player_box[0] && player_box[4] && is_box_full[8] == false) { return 8; }
-        else if(!playerperfect_corners && player_box[0] && is_box_full[4] == false && player_box[8]) { return 4; }
-        else if(!playerperfect_corners && is_box_full[0] == false && player_box[4] && player_box[8]) { return 0; }
+        else if(!forget_block && player_box[0] && player_box[4] && is_box_full[8] == false) { return 8; }
+        else if(!forget_block && player_box[0] && is_box_full[4] == false && player_box[8]) { return 4; }
+        else if(!forget_block && is_box_full[0] == false && player_box[4] && player_box[8]) { return 0; }
 
-        else if(!playerperfect_corners && player_box[2] && player_box[4] && is_box_full[6] == false) { return 6; }
-        else if(!playerperfect_corners && player_box[2] && is_box_full[4] == false && player_box[6]) { return 4; }
-        else if(!playerperfect_corners && is_box_full[2] == false && player_box[4] && player_box[6]) { return 2; }
+        else if(!forget_block && player_box[2] && player_box[4] && is_box_full[6] == false) { return 6; }
+        else if(!forget_block && player_box[2] && is_box_full[4] == false && player_box[6]) { return 4; }
+        else if(!forget_block && is_box_full[2] == false && player_box[4] && player_box[6]) { return 2; }
 
         //table B player near wins
-        if (!playerperfect_corners && player_boxB[0] && player_boxB[1] && is_box_fullB[2] == false) { return 42; }
-        else if (!playerperfect_corners && player_boxB[0] && is_box_fullB[1] == false && player_boxB[2]) { return 41; }
-        else if (!playerperfect_corners && is_box_fullB[0] == false && player_boxB[1] && player_boxB[2]) { return 40; }
+        if (!forget_block && player_boxB[0] && player_boxB[1] && is_box_fullB[2] == false) { return 42; }
+        else if (!forget_block && player_boxB[0] && is_box_fullB[1] == false && player_boxB[2]) { return 41; }
+        else if (!forget_block && is_box_fullB[0] == false && player_boxB[1] && player_boxB[2]) { return 40; }
 
-        else if (!playerperfect_corners && player_boxB[3] && player_boxB[4] && is_box_fullB[5] == false) { return 45; }
-        else if (!playerperfect_corners && player_boxB[3] && is_box_fullB[4] == false && player_boxB[5]) { return 44; }
-        else if (!playerperfect_corners && is_box_fullB[3] == false && player_boxB[4] && player_boxB[5]) { return 43; }
+        else if (!forget_block && player_boxB[3] && player_boxB[4] && is_box_fullB[5] == false) { return 45; }
+        else if (!forget_block && player_boxB[3] && is_box_fullB[4] == false && player_boxB[5]) { return 44; }
+        else if (!forget_block && is_box_fullB[3] == false && player_boxB[4] && player_boxB[5]) { return 43; }
 
-        else if (!playerperfect_corners && player_boxB[6] && player_boxB[7] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_corners && player_boxB[6] && is_box_fullB[7] == false && player_boxB[8]) { return 47; }
-        else if (!playerperfect_corners && is_box_fullB[6] == false && player_boxB[7] && player_boxB[8]) { return 46; }
+        else if (!forget_block && player_boxB[6] && player_boxB[7] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_block && player_boxB[6] && is_box_fullB[7] == false && player_boxB[8]) { return 47; }
+        else if (!forget_block && is_box_fullB[6] == false && player_boxB[7] && player_boxB[8]) { return 46; }
 
         //table B columns
-        else if (!playerperfect_corners && player_boxB[0] && player_boxB[3] && is_box_fullB[6] == false) { return 46; }
-        else if (!playerperfect_corners && player_boxB[0] && is_box_fullB[3] == false && player_boxB[6]) { return 43; }
-        else if (!playerperfect_corners && is_box_fullB[0] == false && player_boxB[3] && player_boxB[6]) { return 40; }
+        else if (!forget_block && player_boxB[0] && player_boxB[3] && is_box_fullB[6] == false) { return 46; }
+        else if (!forget_block && player_boxB[0] && is_box_fullB[3] == false && player_boxB[6]) { return 43; }
+        else if (!forget_block && is_box_fullB[0] == false && player_boxB[3] && player_boxB[6]) { return 40; }
 
-        else if (!playerperfect_corners && player_boxB[1] && player_boxB[4] && is_box_fullB[7] == false) { return 47; }
-        else if (!playerperfect_corners && player_boxB[1] && is_box_fullB[4] == false && player_boxB[7]) { return 44; }
-        else if (!playerperfect_corners && is_box_fullB[1] == false && player_boxB[4] && player_boxB[7]) { return 41; }
+        else if (!forget_block && player_boxB[1] && player_boxB[4] && is_box_fullB[7] == false) { return 47; }
+        else if (!forget_block && player_boxB[1] && is_box_fullB[4] == false && player_boxB[7]) { return 44; }
+        else if (!forget_block && is_box_fullB[1] == false && player_boxB[4] && player_boxB[7]) { return 41; }
 
-        else if (!playerperfect_corners && player_boxB[2] && player_boxB[5] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_corners && player_boxB[2] && is_box_fullB[5] == false && player_boxB[8]) { return 45; }
-        else if (!playerperfect_corners && is_box_fullB[2] == false && player_boxB[5] && player_boxB[8]) { return 42; }
+        else if (!forget_block && player_boxB[2] && player_boxB[5] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_block && player_boxB[2] && is_box_fullB[5] == false && player_boxB[8]) { return 45; }
+        else if (!forget_block && is_box_fullB[2] == false && player_boxB[5] && player_boxB[8]) { return 42; }
 
         //table B diagonals
-        else if (!playerperfect_corners && player_boxB[0] && player_boxB[4] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_corners && player_boxB[0] && is_box_fullB[4] == false && player_boxB[8]) { return 44; }
-        else if (!playerperfect_corners && is_box_fullB[0] == false && player_boxB[4] && player_boxB[8]) { return 40; }
+        else if (!forget_block && player_boxB[0] && player_boxB[4] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_block && player_boxB[0] && is_box_fullB[4] == false && player_boxB[8]) { return 44; }
+        else if (!forget_block && is_box_fullB[0] == false && player_boxB[4] && player_boxB[8]) { return 40; }
 
-        else if (!playerperfect_corners && player_boxB[2] && player_boxB[4] && is_box_fullB[6] == false) { return 46; }
-        else if (!playerperfect_corners && player_boxB[2] && is_box_fullB[4] == false && player_boxB[6]) { return 44; }
-        else if (!playerperfect_corners && is_box_fullB[2] == false && player_boxB[4] && player_boxB[6]) { return 42; }
+        else if (!forget_block && player_boxB[2] && player_boxB[4] && is_box_fullB[6] == false) { return 46; }
+        else if (!forget_block && player_boxB[2] && is_box_fullB[4] == false && player_boxB[6]) { return 44; }
+        else if (!forget_block && is_box_fullB[2] == false && player_boxB[4] && player_boxB[6]) { return 42; }
 
 
         //ai self corners
-        if (!playerperfect_diagonal) {
+        if (!forget_extend) {
             // This step applies where the computer holds one cell of a line and the other two
             // cells are free. Both free cells become candidates. Within each line, the else-if
             // chain lets only the first matching pattern add cells. Because every free cell in
@@ -273,10 +273,10 @@ public class AIScript_Twins : MonoBehaviour {
             else if (!is_box_full[2] && ai_box[5] && !is_box_full[8]) { easy_or.Add(2); easy_or.Add(8); }
 
 
-        }//end of !playerperfect_diagonal
+        }//end of !forget_extend
 
         //ai B self corner
-        if (!playerperfect_diagonal) {
+        if (!forget_extend) {
             // Board B repeats the same line checks as board A, but the returned cells are offset
             // by 40. For example, board B cell 4 is returned as 44.
             if (ai_boxB[0] && !is_box_fullB[4] && (!is_box_fullB[8])) { easy_or.Add(44); easy_or.Add(48); }
@@ -319,7 +319,7 @@ public class AIScript_Twins : MonoBehaviour {
             else if (!is_box_fullB[2] && ai_boxB[5] && !is_box_fullB[8]) { easy_or.Add(42); easy_or.Add(48); }
 
 
-        }//!playerperfect_diagonal
+        }//!forget_extend
 
         
 
@@ -383,21 +383,21 @@ public class AIScript_Twins : MonoBehaviour {
     //------------------------------------------------------------------------MEDIUM-----------------------------------------
 	public static int AIChoice_Medium(bool[] is_box_full, bool[] ai_box, bool[] player_box, bool[] is_box_fullB, bool[] ai_boxB, bool[] player_boxB) {
         //there is a 15% chance each group of near win checks will be skipped
-        bool playerperfect_row = false;
+        bool forget_win = false;
         // The range is 0 to 99, and 85 to 99 pass this test, so the chance is 15%. This flag gates
         // only the computer's own winning-move checks.
         if(UnityEngine.Random.Range(0, 100) > 84) {
             // Skipping the win checks can let the player keep a line the computer could have
             // closed this turn.
-            playerperfect_row = true;
+            forget_win = true;
         }
-        bool playerperfect_diagonal = false;
-        // This flag is also a 15% draw. At this level it gates the blocking of the player's lines,
-        // not the diagonal checks. Line extension always runs at this level.
+        bool forget_block = false;
+        // This flag is also a 15% draw. It gates the blocking of the player's lines. Line
+        // extension always runs at this level.
         if (UnityEngine.Random.Range(0, 100) > 84) {
             // When it is set, a player line with two cells taken and the third free is left open
             // for this turn.
-            playerperfect_diagonal = true;
+            forget_block = true;
         }
 
 
@@ -408,144 +408,144 @@ public class AIScript_Twins : MonoBehaviour {
         List<int> medium_or = new List<int>();
         //check for near wins
         //table A rows
-        if (!playerperfect_row && ai_box[0] && ai_box[1] && is_box_full[2] == false) { return 2; }
-        else if (!playerperfect_row && ai_box[0] && is_box_full[1] == false && ai_box[2]) { return 1; }
-        else if (!playerperfect_row && is_box_full[0] == false && ai_box[1] && ai_box[2]) { return 0; }
+        if (!forget_win && ai_box[0] && ai_box[1] && is_box_full[2] == false) { return 2; }
+        else if (!forget_win && ai_box[0] && is_box_full[1] == false && ai_box[2]) { return 1; }
+        else if (!forget_win && is_box_full[0] == false && ai_box[1] && ai_box[2]) { return 0; }
 
-        else if (!playerperfect_row && ai_box[3] && ai_box[4] && is_box_full[5] == false) { return 5; }
-        else if (!playerperfect_row && ai_box[3] && is_box_full[4] == false && ai_box[5]) { return 4; }
-        else if (!playerperfect_row && is_box_full[3] == false && ai_box[4] && ai_box[5]) { return 3; }
+        else if (!forget_win && ai_box[3] && ai_box[4] && is_box_full[5] == false) { return 5; }
+        else if (!forget_win && ai_box[3] && is_box_full[4] == false && ai_box[5]) { return 4; }
+        else if (!forget_win && is_box_full[3] == false && ai_box[4] && ai_box[5]) { return 3; }
 
-        else if (!playerperfect_row && ai_box[6] && ai_box[7] && is_box_full[8] == false) { return 8; }
-        else if (!playerperfect_row && ai_box[6] && is_box_full[7] == false && ai_box[8]) { return 7; }
-        else if (!playerperfect_row && is_box_full[6] == false && ai_box[7] && ai_box[8]) { return 6; }
+        else if (!forget_win && ai_box[6] && ai_box[7] && is_box_full[8] == false) { return 8; }
+        else if (!forget_win && ai_box[6] && is_box_full[7] == false && ai_box[8]) { return 7; }
+        else if (!forget_win && is_box_full[6] == false && ai_box[7] && ai_box[8]) { return 6; }
 
         //table A columns
-        else if (!playerperfect_row && ai_box[0] && ai_box[3] && is_box_full[6] == false) { return 6; }
-        else if (!playerperfect_row && ai_box[0] && is_box_full[3] == false && ai_box[6]) { return 3; }
-        else if (!playerperfect_row && is_box_full[0] == false && ai_box[3] && ai_box[6]) { return 0; }
+        else if (!forget_win && ai_box[0] && ai_box[3] && is_box_full[6] == false) { return 6; }
+        else if (!forget_win && ai_box[0] && is_box_full[3] == false && ai_box[6]) { return 3; }
+        else if (!forget_win && is_box_full[0] == false && ai_box[3] && ai_box[6]) { return 0; }
 
-        else if (!playerperfect_row && ai_box[1] && ai_box[4] && is_box_full[7] == false) { return 7; }
-        else if (!playerperfect_row && ai_box[1] && is_box_full[4] == false && ai_box[7]) { return 4; }
-        else if (!playerperfect_row && is_box_full[1] == false && ai_box[4] && ai_box[7]) { return 1; }
+        else if (!forget_win && ai_box[1] && ai_box[4] && is_box_full[7] == false) { return 7; }
+        else if (!forget_win && ai_box[1] && is_box_full[4] == false && ai_box[7]) { return 4; }
+        else if (!forget_win && is_box_full[1] == false && ai_box[4] && ai_box[7]) { return 1; }
 
-        else if (!playerperfect_row && ai_box[2] && ai_box[5] && is_box_full[8] == false) { return 8; }
-        else if (!playerperfect_row && ai_box[2] && is_box_full[5] == false && ai_box[8]) { return 5; }
-        else if (!playerperfect_row && is_box_full[2] == false && ai_box[5] && ai_box[8]) { return 2; }
+        else if (!forget_win && ai_box[2] && ai_box[5] && is_box_full[8] == false) { return 8; }
+        else if (!forget_win && ai_box[2] && is_box_full[5] == false && ai_box[8]) { return 5; }
+        else if (!forget_win && is_box_full[2] == false && ai_box[5] && ai_box[8]) { return 2; }
 
         //table A diagonals
-        else if (!playerperfect_row && ai_box[0] && ai_box[4] && is_box_full[8] == false) { return 8; }
-        else if (!playerperfect_row && ai_box[0] && is_box_full[4] == false && ai_box[8]) { return 4; }
-        else if (!playerperfect_row && is_box_full[0] == false && ai_box[4] && ai_box[8]) { return 0; }
+        else if (!forget_win && ai_box[0] && ai_box[4] && is_box_full[8] == false) { return 8; }
+        else if (!forget_win && ai_box[0] && is_box_full[4] == false && ai_box[8]) { return 4; }
+        else if (!forget_win && is_box_full[0] == false && ai_box[4] && ai_box[8]) { return 0; }
 
-        else if (!playerperfect_row && ai_box[2] && ai_box[4] && is_box_full[6] == false) { return 6; }
-        else if (!playerperfect_row && ai_box[2] && is_box_full[4] == false && ai_box[6]) { return 4; }
-        else if (!playerperfect_row && is_box_full[2] == false && ai_box[4] && ai_box[6]) { return 2; }
+        else if (!forget_win && ai_box[2] && ai_box[4] && is_box_full[6] == false) { return 6; }
+        else if (!forget_win && ai_box[2] && is_box_full[4] == false && ai_box[6]) { return 4; }
+        else if (!forget_win && is_box_full[2] == false && ai_box[4] && ai_box[6]) { return 2; }
 
         //table B rows
-        else if (!playerperfect_row && ai_boxB[0] && ai_boxB[1] && is_box_fullB[2] == false) { return 42; }
-        else if (!playerperfect_row && ai_boxB[0] && is_box_fullB[1] == false && ai_boxB[2]) { return 41; }
-        else if (!playerperfect_row && is_box_fullB[0] == false && ai_boxB[1] && ai_boxB[2]) { return 40; }
+        else if (!forget_win && ai_boxB[0] && ai_boxB[1] && is_box_fullB[2] == false) { return 42; }
+        else if (!forget_win && ai_boxB[0] && is_box_fullB[1] == false && ai_boxB[2]) { return 41; }
+        else if (!forget_win && is_box_fullB[0] == false && ai_boxB[1] && ai_boxB[2]) { return 40; }
 
-        else if (!playerperfect_row && ai_boxB[3] && ai_boxB[4] && is_box_fullB[5] == false) { return 45; }
-        else if (!playerperfect_row && ai_boxB[3] && is_box_fullB[4] == false && ai_boxB[5]) { return 44; }
-        else if (!playerperfect_row && is_box_fullB[3] == false && ai_boxB[4] && ai_boxB[5]) { return 43; }
+        else if (!forget_win && ai_boxB[3] && ai_boxB[4] && is_box_fullB[5] == false) { return 45; }
+        else if (!forget_win && ai_boxB[3] && is_box_fullB[4] == false && ai_boxB[5]) { return 44; }
+        else if (!forget_win && is_box_fullB[3] == false && ai_boxB[4] && ai_boxB[5]) { return 43; }
 
-        else if (!playerperfect_row && ai_boxB[6] && ai_boxB[7] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_row && ai_boxB[6] && is_box_fullB[7] == false && ai_boxB[8]) { return 47; }
-        else if (!playerperfect_row && is_box_fullB[6] == false && ai_boxB[7] && ai_boxB[8]) { return 46; }
+        else if (!forget_win && ai_boxB[6] && ai_boxB[7] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_win && ai_boxB[6] && is_box_fullB[7] == false && ai_boxB[8]) { return 47; }
+        else if (!forget_win && is_box_fullB[6] == false && ai_boxB[7] && ai_boxB[8]) { return 46; }
 
         //table B columns
-        else if (!playerperfect_row && ai_boxB[0] && ai_boxB[3] && is_box_fullB[6] == false) { return 46; }
-        else if (!playerperfect_row && ai_boxB[0] && is_box_fullB[3] == false && ai_boxB[6]) { return 43; }
-        else if (!playerperfect_row && is_box_fullB[0] == false && ai_boxB[3] && ai_boxB[6]) { return 40; }
+        else if (!forget_win && ai_boxB[0] && ai_boxB[3] && is_box_fullB[6] == false) { return 46; }
+        else if (!forget_win && ai_boxB[0] && is_box_fullB[3] == false && ai_boxB[6]) { return 43; }
+        else if (!forget_win && is_box_fullB[0] == false && ai_boxB[3] && ai_boxB[6]) { return 40; }
 
-        else if (!playerperfect_row && ai_boxB[1] && ai_boxB[4] && is_box_fullB[7] == false) { return 47; }
-        else if (!playerperfect_row && ai_boxB[1] && is_box_fullB[4] == false && ai_boxB[7]) { return 44; }
-        else if (!playerperfect_row && is_box_fullB[1] == false && ai_boxB[4] && ai_boxB[7]) { return 41; }
+        else if (!forget_win && ai_boxB[1] && ai_boxB[4] && is_box_fullB[7] == false) { return 47; }
+        else if (!forget_win && ai_boxB[1] && is_box_fullB[4] == false && ai_boxB[7]) { return 44; }
+        else if (!forget_win && is_box_fullB[1] == false && ai_boxB[4] && ai_boxB[7]) { return 41; }
 
-        else if (!playerperfect_row && ai_boxB[2] && ai_boxB[5] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_row && ai_boxB[2] && is_box_fullB[5] == false && ai_boxB[8]) { return 45; }
-        else if (!playerperfect_row && is_box_fullB[2] == false && ai_boxB[5] && ai_boxB[8]) { return 42; }
+        else if (!forget_win && ai_boxB[2] && ai_boxB[5] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_win && ai_boxB[2] && is_box_fullB[5] == false && ai_boxB[8]) { return 45; }
+        else if (!forget_win && is_box_fullB[2] == false && ai_boxB[5] && ai_boxB[8]) { return 42; }
 
         //table B diagonals
-        else if (!playerperfect_row && ai_boxB[0] && ai_boxB[4] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_row && ai_boxB[0] && is_box_fullB[4] == false && ai_boxB[8]) { return 44; }
-        else if (!playerperfect_row && is_box_fullB[0] == false && ai_boxB[4] && ai_boxB[8]) { return 40; }
+        else if (!forget_win && ai_boxB[0] && ai_boxB[4] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_win && ai_boxB[0] && is_box_fullB[4] == false && ai_boxB[8]) { return 44; }
+        else if (!forget_win && is_box_fullB[0] == false && ai_boxB[4] && ai_boxB[8]) { return 40; }
 
-        else if (!playerperfect_row && ai_boxB[2] && ai_boxB[4] && is_box_fullB[6] == false) { return 46; }
-        else if (!playerperfect_row && ai_boxB[2] && is_box_fullB[4] == false && ai_boxB[6]) { return 44; }
-        else if (!playerperfect_row && is_box_fullB[2] == false && ai_boxB[4] && ai_boxB[6]) { return 42; }
+        else if (!forget_win && ai_boxB[2] && ai_boxB[4] && is_box_fullB[6] == false) { return 46; }
+        else if (!forget_win && ai_boxB[2] && is_box_fullB[4] == false && ai_boxB[6]) { return 44; }
+        else if (!forget_win && is_box_fullB[2] == false && ai_boxB[4] && ai_boxB[6]) { return 42; }
 
         //table A player near wins
-        if (!playerperfect_diagonal && player_box[0] && player_box[1] && is_box_full[2] == false) { return 2; }
-        else if (!playerperfect_diagonal && player_box[0] && is_box_full[1] == false && player_box[2]) { return 1; }
-        else if (!playerperfect_diagonal && is_box_full[0] == false && player_box[1] && player_box[2]) { return 0; }
+        if (!forget_block && player_box[0] && player_box[1] && is_box_full[2] == false) { return 2; }
+        else if (!forget_block && player_box[0] && is_box_full[1] == false && player_box[2]) { return 1; }
+        else if (!forget_block && is_box_full[0] == false && player_box[1] && player_box[2]) { return 0; }
 
-        else if (!playerperfect_diagonal && player_box[3] && player_box[4] && is_box_full[5] == false) { return 5; }
-        else if (!playerperfect_diagonal && player_box[3] && is_box_full[4] == false && player_box[5]) { return 4; }
-        else if (!playerperfect_diagonal && is_box_full[3] == false && player_box[4] && player_box[5]) { return 3; }
+        else if (!forget_block && player_box[3] && player_box[4] && is_box_full[5] == false) { return 5; }
+        else if (!forget_block && player_box[3] && is_box_full[4] == false && player_box[5]) { return 4; }
+        else if (!forget_block && is_box_full[3] == false && player_box[4] && player_box[5]) { return 3; }
 
-        else if (!playerperfect_diagonal && player_box[6] && player_box[7] && is_box_full[8] == false) { return 8; }
-        else if (!playerperfect_diagonal && player_box[6] && is_box_full[7] == false && player_box[8]) { return 7; }
-        else if (!playerperfect_diagonal && is_box_full[6] == false && player_box[7] && player_box[8]) { return 6; }
+        else if (!forget_block && player_box[6] && player_box[7] && is_box_full[8] == false) { return 8; }
+        else if (!forget_block && player_box[6] && is_box_full[7] == false && player_box[8]) { return 7; }
+        else if (!forget_block && is_box_full[6] == false && player_box[7] && player_box[8]) { return 6; }
 
         //table A columns
-        else if (!playerperfect_diagonal && player_box[0] && player_box[3] && is_box_full[6] == false) { return 6; }
-        else if (!playerperfect_diagonal && player_box[0] && is_box_full[3] == false && player_box[6]) { return 3; }
-        else if (!playerperfect_diagonal && is_box_full[0] == false && player_box[3] && player_box[6]) { return 0; }
+        else if (!forget_block && player_box[0] && player_box[3] && is_box_full[6] == false) { return 6; }
+        else if (!forget_block && player_box[0] && is_box_full[3] == false && player_box[6]) { return 3; }
+        else if (!forget_block && is_box_full[0] == false && player_box[3] && player_box[6]) { return 0; }
 
-        else if (!playerperfect_diagonal && player_box[1] && player_box[4] && is_box_full[7] == false) { return 7; }
-        else if (!playerperfect_diagonal && player_box[1] && is_box_full[4] == false && player_box[7]) { return 4; }
-        else if (!playerperfect_diagonal && is_box_full[1] == false && player_box[4] && player_box[7]) { return 1; }
+        else if (!forget_block && player_box[1] && player_box[4] && is_box_full[7] == false) { return 7; }
+        else if (!forget_block && player_box[1] && is_box_full[4] == false && player_box[7]) { return 4; }
+        else if (!forget_block && is_box_full[1] == false && player_box[4] && player_box[7]) { return 1; }
 
-        else if (!playerperfect_diagonal && player_box[2] && player_box[5] && is_box_full[8] == false) { return 8; }
-        else if (!playerperfect_diagonal && player_box[2] && is_box_full[5] == false && player_box[8]) { return 5; }
-        else if (!playerperfect_diagonal && is_box_full[2] == false && player_box[5] && player_box[8]) { return 2; }
+        else if (!forget_block && player_box[2] && player_box[5] && is_box_full[8] == false) { return 8; }
+        else if (!forget_block && player_box[2] && is_box_full[5] == false && player_box[8]) { return 5; }
+        else if (!forget_block && is_box_full[2] == false && player_box[5] && player_box[8]) { return 2; }
 
         //table A diagonals
-        else if (!playerperfect_diagonal && player_box[0] && player_box[4] && is_box_full[8] == false) { return 8; }
-        else if (!playerperfect_diagonal && player_box[0] && is_box_full[4] == false && player_box[8]) { return 4; }
-        else if (!playerperfect_diagonal && is_box_full[0] == false && player_box[4] && player_box[8]) { return 0; }
+        else if (!forget_block && player_box[0] && player_box[4] && is_box_full[8] == false) { return 8; }
+        else if (!forget_block && player_box[0] && is_box_full[4] == false && player_box[8]) { return 4; }
+        else if (!forget_block && is_box_full[0] == false && player_box[4] && player_box[8]) { return 0; }
 
-        else if (!playerperfect_diagonal && player_box[2] && player_box[4] && is_box_full[6] == false) { return 6; }
-        else if (!playerperfect_diagonal && player_box[2] && is_box_full[4] == false && player_box[6]) { return 4; }
-        else if (!playerperfect_diagonal && is_box_full[2] == false && player_box[4] && player_box[6]) { return 2; }
+        else if (!forget_block && player_box[2] && player_box[4] && is_box_full[6] == false) { return 6; }
+        else if (!forget_block && player_box[2] && is_box_full[4] == false && player_box[6]) { return 4; }
+        else if (!forget_block && is_box_full[2] == false && player_box[4] && player_box[6]) { return 2; }
 
         //table B player near wins
-        if (!playerperfect_diagonal && player_boxB[0] && player_boxB[1] && is_box_fullB[2] == false) { return 42; }
-        else if (!playerperfect_diagonal && player_boxB[0] && is_box_fullB[1] == false && player_boxB[2]) { return 41; }
-        else if (!playerperfect_diagonal && is_box_fullB[0] == false && player_boxB[1] && player_boxB[2]) { return 40; }
+        if (!forget_block && player_boxB[0] && player_boxB[1] && is_box_fullB[2] == false) { return 42; }
+        else if (!forget_block && player_boxB[0] && is_box_fullB[1] == false && player_boxB[2]) { return 41; }
+        else if (!forget_block && is_box_fullB[0] == false && player_boxB[1] && player_boxB[2]) { return 40; }
 
-        else if (!playerperfect_diagonal && player_boxB[3] && player_boxB[4] && is_box_fullB[5] == false) { return 45; }
-        else if (!playerperfect_diagonal && player_boxB[3] && is_box_fullB[4] == false && player_boxB[5]) { return 44; }
-        else if (!playerperfect_diagonal && is_box_fullB[3] == false && player_boxB[4] && player_boxB[5]) { return 43; }
+        else if (!forget_block && player_boxB[3] && player_boxB[4] && is_box_fullB[5] == false) { return 45; }
+        else if (!forget_block && player_boxB[3] && is_box_fullB[4] == false && player_boxB[5]) { return 44; }
+        else if (!forget_block && is_box_fullB[3] == false && player_boxB[4] && player_boxB[5]) { return 43; }
 
-        else if (!playerperfect_diagonal && player_boxB[6] && player_boxB[7] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_diagonal && player_boxB[6] && is_box_fullB[7] == false && player_boxB[8]) { return 47; }
-        else if (!playerperfect_diagonal && is_box_fullB[6] == false && player_boxB[7] && player_boxB[8]) { return 46; }
+        else if (!forget_block && player_boxB[6] && player_boxB[7] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_block && player_boxB[6] && is_box_fullB[7] == false && player_boxB[8]) { return 47; }
+        else if (!forget_block && is_box_fullB[6] == false && player_boxB[7] && player_boxB[8]) { return 46; }
 
         //table B columns
-        else if (!playerperfect_diagonal && player_boxB[0] && player_boxB[3] && is_box_fullB[6] == false) { return 46; }
-        else if (!playerperfect_diagonal && player_boxB[0] && is_box_fullB[3] == false && player_boxB[6]) { return 43; }
-        else if (!playerperfect_diagonal && is_box_fullB[0] == false && player_boxB[3] && player_boxB[6]) { return 40; }
+        else if (!forget_block && player_boxB[0] && player_boxB[3] && is_box_fullB[6] == false) { return 46; }
+        else if (!forget_block && player_boxB[0] && is_box_fullB[3] == false && player_boxB[6]) { return 43; }
+        else if (!forget_block && is_box_fullB[0] == false && player_boxB[3] && player_boxB[6]) { return 40; }
 
-        else if (!playerperfect_diagonal && player_boxB[1] && player_boxB[4] && is_box_fullB[7] == false) { return 47; }
-        else if (!playerperfect_diagonal && player_boxB[1] && is_box_fullB[4] == false && player_boxB[7]) { return 44; }
-        else if (!playerperfect_diagonal && is_box_fullB[1] == false && player_boxB[4] && player_boxB[7]) { return 41; }
+        else if (!forget_block && player_boxB[1] && player_boxB[4] && is_box_fullB[7] == false) { return 47; }
+        else if (!forget_block && player_boxB[1] && is_box_fullB[4] == false && player_boxB[7]) { return 44; }
+        else if (!forget_block && is_box_fullB[1] == false && player_boxB[4] && player_boxB[7]) { return 41; }
 
-        else if (!playerperfect_diagonal && player_boxB[2] && player_boxB[5] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_diagonal && player_boxB[2] && is_box_fullB[5] == false && player_boxB[8]) { return 45; }
-        else if (!playerperfect_diagonal && is_box_fullB[2] == false && player_boxB[5] && player_boxB[8]) { return 42; }
+        else if (!forget_block && player_boxB[2] && player_boxB[5] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_block && player_boxB[2] && is_box_fullB[5] == false && player_boxB[8]) { return 45; }
+        else if (!forget_block && is_box_fullB[2] == false && player_boxB[5] && player_boxB[8]) { return 42; }
 
         //table B diagonals
-        else if (!playerperfect_diagonal && player_boxB[0] && player_boxB[4] && is_box_fullB[8] == false) { return 48; }
-        else if (!playerperfect_diagonal && player_boxB[0] && is_box_fullB[4] == false && player_boxB[8]) { return 44; }
-        else if (!playerperfect_diagonal && is_box_fullB[0] == false && player_boxB[4] && player_boxB[8]) { return 40; }
+        else if (!forget_block && player_boxB[0] && player_boxB[4] && is_box_fullB[8] == false) { return 48; }
+        else if (!forget_block && player_boxB[0] && is_box_fullB[4] == false && player_boxB[8]) { return 44; }
+        else if (!forget_block && is_box_fullB[0] == false && player_boxB[4] && player_boxB[8]) { return 40; }
 
-        else if (!playerperfect_diagonal && player_boxB[2] && player_boxB[4] && is_box_fullB[6] == false) { return 46; }
-        else if (!playerperfect_diagonal && player_boxB[2] && is_box_fullB[4] == false && player_boxB[6]) { return 44; }
-        else if (!playerperfect_diagonal && is_box_fullB[2] == false && player_boxB[4] && player_boxB[6]) { return 42; }
+        else if (!forget_block && player_boxB[2] && player_boxB[4] && is_box_fullB[6] == false) { return 46; }
+        else if (!forget_block && player_boxB[2] && is_box_fullB[4] == false && player_boxB[6]) { return 44; }
+        else if (!forget_block && is_box_fullB[2] == false && player_boxB[4] && player_boxB[6]) { return 42; }
 
 
         //ai self corners
