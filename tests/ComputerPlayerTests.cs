@@ -5,7 +5,7 @@ using Random = UnityEngine.Random;
 using Xunit;
 
 /// <summary>
-/// Job 13: the computer players called as the controllers call them.
+/// The computer players called as the controllers call them.
 /// </summary>
 public class ComputerPlayerTests : Play
 {

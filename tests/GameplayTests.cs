@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the plan, played through the example's scenes as a player would.
+/// One test a feature, played through the example's scenes as a player would.
 /// </summary>
-public class JobTests : Play
+public class GameplayTests : Play
 {
 	[Fact]
 	public void classic_match_is_played_to_its_end_screen()
