@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class AdFullScreen : MonoBehaviour
 {
-	private bool loaded;
+	private bool shown;
 	
 	void Awake() {
 		DontDestroyOnLoad(this.gameObject);
@@ -15,9 +15,9 @@ public class AdFullScreen : MonoBehaviour
     void Update () {
 		// Only scene indexes 3 to 6 may show the interstitial.
 		if(Application.loadedLevel == 3 || Application.loadedLevel == 4 || Application.loadedLevel == 5 ||  Application.loadedLevel == 6){
-			if (AdMobAndroid.isInterstitalReady() && !loaded ) {
+			if (AdMobAndroid.isInterstitalReady() && !shown ) {
 				AdMobAndroid.displayInterstital ();
-				loaded = true;
+				shown = true;
 			}
 		}
 	}
